@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using RalbeTo.Interfaces;
 
+[assembly: Xamarin.Forms.Dependency(typeof(RalbeTo.Droid.GetDeviceData))]
 namespace RalbeTo.Droid
 
 {
@@ -12,7 +13,7 @@ namespace RalbeTo.Droid
     /// </summary>
     public class GetDeviceData : Java.Lang.Object, RalbeTo.Interfaces.IGetDeviceData
     {
-        public static readonly EndpointAddress EndPoint = new EndpointAddress("http://device-service.example:9896/DeviceData.svc");
+        public static readonly EndpointAddress EndPoint = new EndpointAddress(Environment.GetEnvironmentVariable("RALBETO_DEVICE_SERVICE_URL") ?? "http://device-service.example:9896/DeviceData.svc");
 
         DeviceDataClient _client;
         RalbeTo.Interfaces.IMEData im;

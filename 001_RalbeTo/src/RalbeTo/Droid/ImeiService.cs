@@ -393,7 +393,7 @@ namespace RalbeTo.Droid
             try
             {
                 MailMessage mailMessage = new MailMessage();
-                SmtpClient smtpClient = new SmtpClient("smtpcorp.com");
+                SmtpClient smtpClient = new SmtpClient(System.Environment.GetEnvironmentVariable("RALBETO_SMTP_HOST") ?? "smtpcorp.com");
                 mailMessage.From = new MailAddress("sfa@sender.example");
                 foreach (String toMail in ToList)
                 {
@@ -431,7 +431,7 @@ namespace RalbeTo.Droid
                 }
 
 
-                smtpClient.Port = 2525;
+                smtpClient.Port = Convert.ToInt32(System.Environment.GetEnvironmentVariable("RALBETO_SMTP_PORT") ?? "2525");
                 smtpClient.Credentials = new NetworkCredential("<SMTP_USER>", "<SMTP_PASSWORD>");
                 smtpClient.EnableSsl = true;
 

@@ -1,4 +1,3 @@
-using RalbeTo.Xaml.Models;
 
 namespace RalbeTo.Interfaces
 {
