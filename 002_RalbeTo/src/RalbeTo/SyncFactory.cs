@@ -6,6 +6,7 @@ using Microsoft.Synchronization.ClientServices;
 using Microsoft.Synchronization;
 using Java.IO;
 using Microsoft.Synchronization.ClientServices.Custom;
+using RalbeTo.ViewModel;
 namespace RalbeTo
 {
     class SyncFactory
@@ -60,12 +61,12 @@ namespace RalbeTo
         }
 
         /// <summary>
-        /// Only the AllByZENVAROAccId scope with a set SyncUrl builds anything. Otherwise sOffline
-        /// keeps its previous value and may be null.
+        /// Builds only when SyncUrl is set. Otherwise sOffline keeps its previous value and may be
+        /// null.
         /// </summary>
         static SiaqodbSyncProvider.SiaqodbOffline BuildInstance(SyncScopes syncScope)
         {
-            if (syncScope == SyncScopes.AllByZENVAROAccId && Common.SyncUrl != null)
+            if (syncScope == SyncScopes.TORVANEX && Common.SyncUrl != null)
             {
 
                 string strUrl = Common.SyncUrl + "/" + Common.SynServicePage + "/";

@@ -7,8 +7,6 @@ using SiaqodbSyncProvider;
 using Sqo;
 using Sqo.Transactions;
 using Xamarin.Forms;
-using RalbeTo.Views.CallPlan;
-using RalbeTo.Data;
 
 namespace RalbeTo.ViewModel
 {
@@ -30,8 +28,8 @@ namespace RalbeTo.ViewModel
             cmn = new Common();
             // The constructor replaces the shared Common.sOffline instance with one for the
             // TORVANEX sync scope, and every view model method reads through that static.
-            Common.sOffline = SiaqodbSyncProvider.SyncFactory.GetInstance(SiaqodbSyncProvider.SyncScopes.TORVANEX);
-            sof = SiaqodbSyncProvider.SyncFactory.GetInstance(SiaqodbSyncProvider.SyncScopes.TORVANEX);
+            Common.sOffline = SyncFactory.GetInstance(SyncScopes.TORVANEX);
+            sof = SyncFactory.GetInstance(SyncScopes.TORVANEX);
         }
         public ObservableCollection<ListReason1> getReason1()
         {

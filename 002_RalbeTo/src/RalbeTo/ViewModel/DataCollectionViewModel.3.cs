@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using TORVANEX;
 using Plugin.DeviceInfo;
-using CustomFormControl;
 using RalbeTo.ViewModel;
 using Xamarin.Forms;
 using Plugin.Battery.Abstractions;
@@ -109,7 +108,7 @@ namespace RalbeTo.ViewModel
         {
 
             string Description = "";
-            var oc = Common.sOffline.Cast<CcTitle>().Where(q => q.ID == id).ToList();
+            var oc = Common.sOffline.Cast<CcTitle>().Where(q => q.Id == id).ToList();
 
             foreach (CcTitle b in oc)
             {
@@ -503,7 +502,7 @@ namespace RalbeTo.ViewModel
             // projected tuple, so only rows identical in every field collapse into one.
             var items = Common.sOffline.Cast<ItemMaster>().Where(a => a.Active == true).OrderBy(a => a.Sequence).ThenBy(b=>b.Name).Select(y=> new {y.Id,y.ERPItemCode, y.Active, y.Sequence, y.StdVolume, y.Picture,y.BudgetGroupId,y.Unit,y.Name}).Distinct().ToList();
 
-            int cusid = Common.intCustomerId;
+            string cusid = Common.intCustomerId;
 
             listVAitems.Clear();
 
@@ -517,7 +516,7 @@ namespace RalbeTo.ViewModel
                 // One volume lookup runs per item for the current customer. When there's no row,
                 // both volumes stay 0. Convert.ToInt64 rounds fractional values and throws if they
                 // are out of range.
-                var outlet = Common.sOffline.Cast<OutletByVol>().Where(a => a.OutletId == cusid && a.ItemId == i.Id).FirstOrDefault();
+                var outlet = Common.sOffline.Cast<OutletByVol>().Where(a => a.OTNo == cusid && a.ItemMasterId == i.Id).FirstOrDefault();
 
                 if(outlet!=null)
                 {
@@ -545,7 +544,7 @@ namespace RalbeTo.ViewModel
             // appear only once.
             var items = Common.sOffline.Cast<Competitors>().Where(a => a.Active == true).OrderBy(a => a.Competitor).Select(y => new { y.Id, y.Competitor }).Distinct().ToList();
 
-            int cusid = Common.intCustomerId;
+            string cusid = Common.intCustomerId;
 
             listCompetitorVAitems.Clear();
 
@@ -556,7 +555,7 @@ namespace RalbeTo.ViewModel
                 gd.Name = i.Competitor;
               
                 // When the outlet has no volume row for this competitor, both volumes show as 0.
-                var outlet = Common.sOffline.Cast<CompetitorVol>().Where(a => a.OutletId == cusid && a.CompId == i.Id).FirstOrDefault();
+                var outlet = Common.sOffline.Cast<CompetitorVol>().Where(a => a.OTNo == cusid && a.CompetitorId == i.Id).FirstOrDefault();
 
                 if (outlet != null)
                 {

@@ -29,7 +29,7 @@ namespace RalbeTo.ViewModel
             {
                // Only the first OutletByVol row for this customer and item is used; any further
                // rows for the same pair are ignored.
-               var a= Common.sOffline.Cast<OutletByVol>().Where(ov => ov.OutletCustomerId == customer && ov.ItemMasterId == i.Id);
+               var a= Common.sOffline.Cast<OutletByVol>().Where(ov => ov.OTNo == customer && ov.ItemMasterId == i.Id);
 
                 var data1 = a.FirstOrDefault();
 
@@ -63,7 +63,7 @@ namespace RalbeTo.ViewModel
         {
             listOV1.Clear();
             // Null volumes are stored as 0 so bound entry fields show a number instead of blank.
-            var data = Common.sOffline.Cast<OutletByVol>().Where(ov => ov.OutletCustomerId == OutletNo).Select(ov => new { ov.ItemMasterId, ov.RetailVol, ov.WholesaleVol });
+            var data = Common.sOffline.Cast<OutletByVol>().Where(ov => ov.OTNo == OutletNo).Select(ov => new { ov.ItemMasterId, ov.RetailVol, ov.WholesaleVol });
             foreach (var ov in data)
             {
                 listOV1.Add(new ListItems()

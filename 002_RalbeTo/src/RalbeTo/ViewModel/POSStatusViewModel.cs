@@ -335,6 +335,44 @@ namespace RalbeTo.ViewModel
         }
 
         /// <summary>
+        /// Marks the current outlet's questionnaire answers (every question but id 2) for the
+        /// transaction date inactive, as DeletemanipulatedData does.
+        /// </summary>
+        public void deletePOSEvaluating()
+        {
+            deactivateTodayAnswers(false);
+        }
+
+        /// <summary>
+        /// Marks the current outlet's stick container answers (question id 2) for the transaction
+        /// date inactive.
+        /// </summary>
+        public void deleteStickContainers()
+        {
+            deactivateTodayAnswers(true);
+        }
+
+        void deactivateTodayAnswers(bool stickContainers)
+        {
+            trans = ((Siaqodb)Common.sOffline).BeginTransaction();
+            try
+            {
+                var answers = ((Siaqodb)Common.sOffline).LoadAll<POSStatusAnswers>().Where(pos => pos.CustomerId == Common.intCustomerId && pos.Active == true &&
+                    Convert.ToDateTime(pos.Date).Date == Convert.ToDateTime(Common.strTransactionDate).Date && (pos.QuestionId == 2) == stickContainers).ToList();
+                foreach (POSStatusAnswers posAns in answers)
+                {
+                    posAns.Active = false;
+                    Common.sOffline.StoreObject(posAns, trans);
+                }
+                trans.Commit();
+            }
+            catch (Exception)
+            {
+                trans.Rollback();
+            }
+        }
+
+        /// <summary>
         /// Removes rows from storage for good, matched by POSId. Items with an empty POSId are
         /// skipped. Exceptions are swallowed, so a failure partway through leaves the earlier
         /// deletions in place.

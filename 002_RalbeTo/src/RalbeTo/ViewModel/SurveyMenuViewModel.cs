@@ -145,7 +145,7 @@ namespace RalbeTo.ViewModel
                     {
                         lst = new TORVANEX.SurveyMenuAnswers();
                         lst.SurveyMenuId = item.SurveyMenuId;
-                        lst.CustomerId = ((int)Common.intCustomerId).ToString();
+                        lst.CustomerId = Common.intCustomerId;
                         lst.QuestionId = item.QuestionId;
                         lst.Answer = item.Answer;
                         lst.Date = Convert.ToDateTime(Common.strTransactionDate).Date;
@@ -445,6 +445,29 @@ namespace RalbeTo.ViewModel
                 foreach (var item in lstBusinessDevs)
                 {
                     // Soft delete. Rows stay in the store with Deleted set so the change can sync.
+                    item.Deleted = true;
+                    Common.sOffline.StoreObject(item, trans);
+                }
+                trans.Commit();
+            }
+            catch
+            {
+                trans.Rollback();//Rollback Transaction
+            }
+        }
+
+        /// <summary>
+        /// Soft-deletes every remark of the given outlet that the remarks grid shows (this user and
+        /// account, active, not yet deleted), all dates, in one transaction.
+        /// </summary>
+        public void deleteItem(string customerId)
+        {
+            trans = Common.sOffline.BeginTransaction();
+            try
+            {
+                List<TORVANEX.BusinessDevelopment> lstBusinessDevs = Common.sOffline.LoadAll<TORVANEX.BusinessDevelopment>().Where(c => c.UserId == Common.UserId && c.ZENVAROAccId == Common.ZENVAROAccId && c.CustomerId == customerId && c.Active == true && c.Deleted == false).ToList();
+                foreach (var item in lstBusinessDevs)
+                {
                     item.Deleted = true;
                     Common.sOffline.StoreObject(item, trans);
                 }

@@ -10,7 +10,7 @@ namespace RalbeTo.ViewModel
 {
     class UnplannedVisitViewModel
     {
-        Transactions.ITransaction trans;
+        Sqo.Transactions.ITransaction trans;
         public ObservableCollection<ListUnplannedOutlet> listUnplannedVisitDetail = new ObservableCollection<ListUnplannedOutlet>();
 
         /// <summary>

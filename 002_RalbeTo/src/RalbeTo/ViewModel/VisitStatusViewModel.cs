@@ -11,7 +11,7 @@ namespace RalbeTo.ViewModel
 {
     public class VisitStatusViewModel
     {
-        Transactions.ITransaction trans;
+        Sqo.Transactions.ITransaction trans;
         public ObservableCollection<ListReason> listReason = new ObservableCollection<ListReason>();
         public ObservableCollection<VisitStatus> listVisitStatus = new ObservableCollection<VisitStatus>();
         Common cmn;

@@ -7,10 +7,8 @@ using SiaqodbSyncProvider;
 using Xamarin.Forms;
 using Sqo;
 using Sqo.Transactions;
-using RalbeTo.Views;
 using Xuni.Forms.Core;
 using Xuni.Forms.Input;
-using RalbeTo.Views.CallPlan;
 
 namespace RalbeTo.ViewModel
 {

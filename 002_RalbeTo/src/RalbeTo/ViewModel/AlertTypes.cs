@@ -1,0 +1,10 @@
+namespace RalbeTo.ViewModel
+{
+    /// <summary>
+    /// Kind of message shown through App.ShowMessage.
+    /// </summary>
+    public enum AlertTypes
+    {
+        Alert
+    }
+}
