@@ -28,6 +28,14 @@ namespace RalbeTo
             ideasVM = new ViewModel.IdeasViewModel();
         }
 
+        /// <summary>
+        /// Asks a yes/no question on the current page and returns the answer.
+        /// </summary>
+        public System.Threading.Tasks.Task<bool> ShowMessage(AlertTypes type, string title, string message, string accept, string cancel)
+        {
+            return MainPage.DisplayAlert(title, message, accept, cancel);
+        }
+
         protected override void OnStart()
         {
             // When no instance exists, opening is skipped and the app keeps running without an

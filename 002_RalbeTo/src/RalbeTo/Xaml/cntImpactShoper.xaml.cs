@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RalbeTo.ViewModel;
-using RalbeTo.Dependency;
 
 using Xuni.Forms.Core;
 

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using System.Net.NetworkInformation;
 using RalbeTo.ViewModel;
 using Xuni.Forms.Input;
-using Xamarin.Forms.DataGrid;
 using RalbeTo.Xaml;
 namespace RalbeTo.Xaml
 {

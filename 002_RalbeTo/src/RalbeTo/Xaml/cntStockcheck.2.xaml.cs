@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RalbeTo.Model;
-using RalbeTo.Database;
 using RalbeTo.ViewModel;
 using RalbeTo;
 using Plugin.Media.Abstractions;

@@ -1,7 +1,5 @@
 namespace RalbeTo.Xaml
 {
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Xaml\\cntStockcheck.xaml")]
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class cntStockcheck : global::Xamarin.Forms.CarouselPage
     {
         /// <summary>
@@ -14,7 +12,7 @@ namespace RalbeTo.Xaml
             // handlers suit only event-style calls.
             if (await DisplayAlert("Situation & Stock Check", "Do you really want to exit?", "Yes", "No"))
             {
-                global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.CustomerMenu();
+                global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.Xaml.CustomerMenu();
             }
         }
 
@@ -86,7 +84,7 @@ namespace RalbeTo.Xaml
                 // user goes to the customer menu instead.
                 if (global::RalbeTo.ViewModel.Common.stockSaved)
                 {
-                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.CustomerMenu();
+                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.Xaml.CustomerMenu();
                 }
                 else
                 {
@@ -103,7 +101,7 @@ namespace RalbeTo.Xaml
             {
                 if (global::RalbeTo.ViewModel.Common.stockSaved)
                 {
-                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.CustomerMenu();
+                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.Xaml.CustomerMenu();
                 }
                 else
                 {
@@ -118,7 +116,7 @@ namespace RalbeTo.Xaml
             {
                 if (global::RalbeTo.ViewModel.Common.stockSaved)
                 {
-                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.CustomerMenu();
+                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.Xaml.CustomerMenu();
                 }
                 else
                 {
@@ -133,7 +131,7 @@ namespace RalbeTo.Xaml
             {
                 if (global::RalbeTo.ViewModel.Common.stockSaved)
                 {
-                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.CustomerMenu();
+                    global::Xamarin.Forms.Application.Current.MainPage = new global::RalbeTo.Xaml.CustomerMenu();
                 }
                 else
                 {

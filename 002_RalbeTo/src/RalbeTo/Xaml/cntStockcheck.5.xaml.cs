@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using System.Linq.Expressions;
-using Xamarin.Forms.DataGrid;
 
 namespace RalbeTo.Xaml
 {

@@ -26,6 +26,8 @@ namespace RalbeTo.Xaml
         public cntStockcheck()
         {
             InitializeComponent();
+            cmbItems.ItemTemplate = LoadDataTemplate();
+            cmbItemsummary.ItemTemplate = CreateStockItemTemplate();
 
             vm = new StockCheckViewModel();
             vm2 = new StockCheckViewModel();

@@ -165,7 +165,7 @@ namespace RalbeTo.Xaml
                     }
                     Device.BeginInvokeOnMainThread(delegate
                     {
-                        RalbeTo.PLCommon.addsyncTables();
+                        PLCommon.addsyncTables();
                         Common.checkdirtyrecords();
                         this.Synchronize();
                     });
@@ -277,7 +277,7 @@ namespace RalbeTo.Xaml
                                 this.syncVM.updateSyncScheduleTwo(Common.ZENVAROAccId, "DayEnd");
                             }
                             Common.checkdirtyrecords();
-                            RalbeTo.PLCommon.addsyncTables();
+                            PLCommon.addsyncTables();
                             this.Synchronize();
                         });
                     });

@@ -59,7 +59,7 @@ namespace RalbeTo.Xaml
                     // Both flags are reset so the menu does not treat the next visit as unplanned.
                     Common.flgunplanned = false;
                     Common.exitToCF = false;
-                    Application.Current.MainPage = new MenuPage();
+                    Xamarin.Forms.Application.Current.MainPage = new MenuPage();
                 }
             });
             return true;
@@ -135,7 +135,7 @@ namespace RalbeTo.Xaml
                     // counters already advanced.
                     unplannedVisitVM.manipulateData(listUnplanned);
 
-                    Application.Current.MainPage = new CustomerMenu();
+                    Xamarin.Forms.Application.Current.MainPage = new CustomerMenu();
                 }
             }
             catch (Exception)

@@ -1,17 +1,10 @@
-using RalbeTo.CustomCell;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace RalbeTo.Xaml
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class tbDataCollectionView : CarouselPage
     {
-		public tbDataCollectionView ()
-		{
-			InitializeComponent ();
-		}
-
         /// <summary>
         /// Builds the row template for each communication option: the name fills the star column
         /// and the switch takes only its own width at the right, so long names shrink the label

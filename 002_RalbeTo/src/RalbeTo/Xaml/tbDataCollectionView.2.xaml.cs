@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Siaqodb;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Linq;
 using RalbeTo.ViewModel;
 using Xuni.Forms.Input;
-using Culture;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Plugin.Connectivity;
@@ -15,45 +13,6 @@ namespace RalbeTo.Xaml
 {
 	public partial class tbDataCollectionView : CarouselPage
 	{
-        protected override bool OnBackButtonPressed()
-        {
-            // The try only covers queuing the callback; an exception thrown inside the async
-            // lambda after an await is not caught here.
-            try
-            {
-                // The prompt is awaited inside a queued main-thread callback, so this method
-                // returns before the user answers.
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    // The sheet returns the tapped button text, so "Yes" must match the button
-                    // label exactly; "No", cancel or a tap outside leaves the page open.
-                    var page = await this.DisplayActionSheet("Do you want to do?", "Yes", "No", null);
-                    if (page == "Yes")
-                    {
-                        // iOS leaves by popping this modal page; every other platform closes the
-                        // whole app through the ICloseApp service registered with
-                        // DependencyService.
-                        if (Device.RuntimePlatform == Device.iOS)
-                        {
-                            await Navigation.PopModalAsync();
-                        }
-                        else
-                        {
-                            DependencyService.Get<ICloseApp>().closeApp();
-                        }
-                    }
-                });
-            }
-            catch
-            {
-
-            }
-            // Returning true always cancels the default back navigation; leaving happens only
-            // through the "Yes" branch of the prompt above.
-            return true;
-
-        }
-
         /// <summary>
         /// Each call builds a new view model, so items loaded by an earlier call are dropped rather
         /// than merged.

@@ -3,8 +3,6 @@ namespace RalbeTo.Xaml
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using RalbeTo.Controls;
-	using RalbeTo.ModelLayer;
 	using RalbeTo.ViewModel;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;

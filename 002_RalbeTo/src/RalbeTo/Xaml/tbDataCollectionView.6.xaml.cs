@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using RalbeTo.Model;
 using RalbeTo.ViewModel;
-using RalbeTo.Service;
-using RalbeTo.DependencyServices;
 
 namespace RalbeTo.Xaml
 {

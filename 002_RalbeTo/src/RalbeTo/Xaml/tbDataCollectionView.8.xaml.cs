@@ -3,19 +3,14 @@ using Xamarin.Forms.Xaml;
 using Xuni.Forms.Core;
 using Xuni.Forms.Input;
 using System.Diagnostics;
-using RalbeTo.MlDataSet;
-using RalbeTo.ZENVARO;
-using RalbeTo.Data;
 using System.Dynamic;
 
-using Siaqodb;
 
 using Plugin.DeviceInfo;
 using Plugin.Media;
 
 namespace RalbeTo.Xaml
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class tbDataCollectionView : CarouselPage
 	{
 
@@ -77,10 +72,10 @@ namespace RalbeTo.Xaml
                 stack.Children.Add(label);
                 grid.Children.Add(stack);
 
-                var selectedSwitch = new Switch();
+                var selectedSwitch = new Xamarin.Forms.Switch();
                 // Default binding mode for IsToggled is two-way, so flipping the switch writes
                 // back to the item's Selected flag.
-                selectedSwitch.SetBinding(Switch.IsToggledProperty, "Selected");
+                selectedSwitch.SetBinding(Xamarin.Forms.Switch.IsToggledProperty, "Selected");
                 Grid.SetColumn(selectedSwitch, 1);
                 grid.Children.Add(selectedSwitch);
 

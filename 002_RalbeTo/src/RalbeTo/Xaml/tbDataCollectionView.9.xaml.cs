@@ -1,14 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using RalbeTo.Repositry;
-using RalbeTo.Business;
-using RalbeTo.Utils;
 using Xuni.Forms.Core;
 using Xuni.Forms.Input;
-using RalbeTo.Core;
-using RalbeTo.delegates;
-using Xamarin.Forms.DataGrid;
 
 namespace RalbeTo.Xaml
 {

@@ -3,14 +3,11 @@ using RalbeTo.ViewModel;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
-using RalbeTo.Views;
-using RalbeTo.DAL;
 using TORVANEX;
 using RalbeTo.Interfaces;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Plugin.Connectivity;
-using RalbeTo.Constants;
 using System.Collections.ObjectModel;
 
 using Xuni.Forms.Core;
@@ -48,10 +45,22 @@ namespace RalbeTo.Xaml
         public List<ListLanguage> selectedlist4 = new List<ListLanguage>();
         public List<ListSmokingSol> selectedlist5 = new List<ListSmokingSol>();
         public List<ListComm> selectedlist6 = new List<ListComm>();
+        DataCollectionViewModel vm, vm2, vmComp, objDcvm;
+        ConfigViewModel configVM;
+        CustomerVisitViewModel CustVisitVM;
+        DateTime callstart, callend;
+        bool isEditable;
 
         public tbDataCollectionView()
         {
             InitializeComponent();
+            lstAuthority1.ItemTemplate = LoadDataTemplate();
+            lstLanguage1.ItemTemplate = LoadDataTemplate1();
+            lstSmoking.ItemTemplate = LoadDataTemplate2();
+            lstOtherProductSold1.ItemTemplate = OtherProductTemplate;
+            lstCanvassBy1.ItemTemplate = OtherProductSelectionTemplate;
+            lstProductHandle1.ItemTemplate = ProductHandleTemplate;
+            lstCommuOpp1.ItemTemplate = CreateCommunicTemplate();
             vm = new DataCollectionViewModel();
             vm2 = new DataCollectionViewModel();
 

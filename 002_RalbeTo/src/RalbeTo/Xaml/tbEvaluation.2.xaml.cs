@@ -101,38 +101,6 @@ namespace RalbeTo.Xaml
                 }
             });
         }
-        private void evlDel_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    if (await DisplayAlert("Alert", "Are you sure you want to delete this visit?", "Yes", "No"))
-                    {
-                        // An unplanned visit also resets Common.isnew and refreshes the plan count
-                        // before the app returns to the main page. Both paths replace MainPage,
-                        // which discards this page.
-                        if (Common.flgunplanned)
-                        {
-                            Common.isnew = false;
-                            Common.CustomerShowVisitPlanCount();
-
-                            ((MasterDetailPage)Xamarin.Forms.Application.Current.MainPage).IsPresented = false;
-                            Xamarin.Forms.Application.Current.MainPage = new MainDetailPage(1);
-                            return;
-                        }
-
-                        ((MasterDetailPage)Xamarin.Forms.Application.Current.MainPage).IsPresented = false;
-                        Xamarin.Forms.Application.Current.MainPage = new MainDetailPage(1);
-                    }
-                });
-            }
-            catch (Exception ex)
-            {
-                DisplayAlert(ex.Message, "", "Ok");
-            }
-        }
-
         private void CAbtn_Clicked(object sender, EventArgs e)
         {
             string qno1 = "";
@@ -373,24 +341,6 @@ namespace RalbeTo.Xaml
             }
         }
 
-        private async void CAdelBtn_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    if (await DisplayAlert("Alert", "Are you sure you want to delete this Competitive Analytics?", "Yes", "No"))
-                    {
-                        objcompetitorvm.deleteCompetitiveAnalysis();
-                    }
-                });
-            }
-            catch (Exception ex)
-            {
-                DisplayAlert(ex.Message, "", "Ok");
-            }
-        }
-
         private void BDbtn_Clicked(object sender, EventArgs e)
         {
             Device.BeginInvokeOnMainThread(() =>
@@ -472,31 +422,6 @@ namespace RalbeTo.Xaml
                 {
                 }
             });
-        }
-
-        private async void BDdlt_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    if (await DisplayAlert("Alert", "Are you sure you want to delete this BusinessDev?", "Yes", "No"))
-                    {
-                        objSurvey.deleteBusinessDev();
-                        ((MasterDetailPage)Xamarin.Forms.Application.Current.MainPage).IsPresented = false;
-                        Xamarin.Forms.Application.Current.MainPage = new MainDetailPage(1);
-                        // The new MainDetailPage is already MainPage, so its Detail is read as a
-                        // TabbedPage and the second tab is selected.
-                        var tabbedPage = ((TabbedPage)((MasterDetailPage)Xamarin.Forms.Application.Current.MainPage).Detail);
-                        tabbedPage.SelectedItem = tabbedPage.Children[1];
-                        return;
-                    }
-                });
-            }
-            catch (Exception ex)
-            {
-                DisplayAlert(ex.Message, "", "Ok");
-            }
         }
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)

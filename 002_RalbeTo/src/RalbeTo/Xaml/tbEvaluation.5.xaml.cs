@@ -1,15 +1,12 @@
 using Xamarin.Forms;
-using RalbeTo.Views;
 using Plugin.Battery.Abstractions;
 using Xamarin.Forms.Xaml;
 using Plugin.Battery;
 using Xuni.Forms.Core;
 using Xuni.Forms.Input;
-using Xamarin.Forms.DataGrid;
 
 namespace RalbeTo.Xaml
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class tbEvaluation : CarouselPage
     {
         #region chkActivity_Checked

@@ -55,6 +55,7 @@ namespace RalbeTo.Xaml
         public tbEvaluation()
         {
             InitializeComponent();
+            itemList.ItemTemplate = CreateActivityTemplate();
             confVM = new ConfigViewModel();
             objSurvey = new SurveyMenuViewModel();
             objcompetitorvm = new CompetitiveAnalysisViewModel();

@@ -1,7 +1,6 @@
 using System;
 
 using Xuni.Forms.Input;
-using System.Diagnostics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -9,34 +8,6 @@ namespace RalbeTo.Xaml
 {
     public partial class tbImpactShoper : CarouselPage
     {
-        /// <summary>
-        /// Loads the XAML at runtime and then binds each named element to its field by name. A name
-        /// missing from the XAML leaves its field null, so names here must match the markup
-        /// exactly.
-        /// </summary>
-        private void __InitComponentRuntime()
-        {
-            this.LoadFromXaml(typeof(tbImpactShoper));
-            tbShoperQuestion = this.FindByName<ContentPage>("tbShoperQuestion");
-            imgEval = this.FindByName<Image>("imgEval");
-            questionlist = this.FindByName<StackLayout>("questionlist");
-            tbStickCnt = this.FindByName<ContentPage>("tbStickCnt");
-            lstStickContainers = this.FindByName<ListView>("lstStickContainers");
-            txtBxRemark = this.FindByName<Entry>("txtBxRemark");
-            ImpShprDlt = this.FindByName<Button>("ImpShprDlt");
-            CCSave = this.FindByName<Button>("CCSave");
-            tbInvestments = this.FindByName<ContentPage>("tbInvestments");
-            imgInv = this.FindByName<Image>("imgInv");
-            mainGrid1 = this.FindByName<Grid>("mainGrid1");
-            lstinvestments = this.FindByName<ListView>("lstinvestments");
-            btnadd = this.FindByName<Button>("btnadd");
-            btnok = this.FindByName<Button>("btnok");
-            tbInvestmentsummary = this.FindByName<ContentPage>("tbInvestmentsummary");
-            mainGrid2 = this.FindByName<Grid>("mainGrid2");
-            InvSupSummary = this.FindByName<ListView>("InvSupSummary");
-            btnBack = this.FindByName<Button>("btnBack");
-            btnSave = this.FindByName<Button>("btnSave");
-        }
 
         private DataTemplate CreateAnswerTemplate()
         {

@@ -1,6 +1,4 @@
-using Siaqodb;
 using System.ComponentModel;
-using RalbeTo.BL;
 using TaskStatus = System.Threading.Tasks.TaskStatus;
 using System.Threading.Tasks;
 using System.Linq.Expressions;
@@ -8,7 +6,6 @@ using System.Linq.Expressions;
 using System.Diagnostics;
 
 
-using Siaqodb.Sync;
 using SiaqodbSyncProvider;
 
 using Xamarin.Forms;
@@ -19,13 +16,8 @@ using Xamarin.Forms.Xaml;
 
 namespace RalbeTo.Xaml
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class tbImpactShoper : CarouselPage
 	{
-		public tbImpactShoper()
-		{
-			InitializeComponent();
-		}
         /// <summary>
         /// Builds one row of the list; called as a template factory, so every row gets its own
         /// cell, grid and switches. Bindings resolve against the row's binding context, which must

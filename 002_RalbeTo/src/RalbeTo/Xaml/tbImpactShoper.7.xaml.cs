@@ -3,16 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace RalbeTo.Xaml
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class tbImpactShoper : CarouselPage
     {
-        public tbImpactShoper()
-        {
-#if __ANDROID__
-InitializeComponent();
-#endif
-        }
-
         private static object LoadSupplierTemplate()
         {
             var testcel = new ViewCell { Height = 50 };

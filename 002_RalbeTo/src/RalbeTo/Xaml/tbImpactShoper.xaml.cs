@@ -57,6 +57,9 @@ namespace RalbeTo.Xaml
 		public tbImpactShoper()
 		{
 			InitializeComponent ();
+			lstStickContainers.ItemTemplate = CreateAnswerTemplate();
+			lstinvestments.ItemTemplate = new DataTemplate(LoadDataTemplate);
+			InvSupSummary.ItemTemplate = new DataTemplate(LoadSupplierTemplate);
 
             if (Common.flgunplanned)
             {
@@ -217,7 +220,7 @@ namespace RalbeTo.Xaml
         }
         /// <summary>
         /// Always returns true, so the platform never navigates back by itself. Leaving happens
-        /// only after OK, by clearing the answers and opening tbSubmitImpactShopper.
+        /// only after OK, by clearing the answers and opening the page afresh.
         /// </summary>
         protected override bool OnBackButtonPressed()
 		{
@@ -231,7 +234,7 @@ namespace RalbeTo.Xaml
 						{
 							POSEvalAnswer.Clear();
                             Common.chkDeleteStickContainer = true;
-							this.Navigation.PushModalAsync(new Xaml.tbSubmitImpactShopper());
+							this.Navigation.PushModalAsync(new Xaml.tbImpactShoper());
 						}
 					}
 					catch (Exception ex)
@@ -397,7 +400,7 @@ namespace RalbeTo.Xaml
 		}
 		/// <summary>
 		/// Deletes both the questionnaire and the stick container evaluations after confirmation,
-		/// then opens tbSubmitImpactShopper.
+		/// then opens the page afresh.
 		/// </summary>
 		private void ImpShprDlt_Clicked(object sender, EventArgs e)
 		{
@@ -416,7 +419,7 @@ namespace RalbeTo.Xaml
 						objPOSVM.deletePOSEvaluating();
 						objPOSVM.deleteStickContainers();
 
-						this.Navigation.PushModalAsync(new Xaml.tbSubmitImpactShopper());
+						this.Navigation.PushModalAsync(new Xaml.tbImpactShoper());
 					}
 				}
 				catch (Exception exc)
