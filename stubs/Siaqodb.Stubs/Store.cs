@@ -18,6 +18,16 @@ using Sqo.Transactions;
 
 namespace Sqo
 {
+    /// <summary>Writes decimals as they print (41, not 41.0), so a stored counter reads back
+    /// with the same scale, as the database's binary format keeps it.</summary>
+    internal sealed class PlainDecimalConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType) => objectType == typeof(decimal) || objectType == typeof(decimal?);
+        public override bool CanRead => false;
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteRawValue(((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+    }
+
     internal sealed class Store
     {
         internal const string ManifestName = "data.mdb";
@@ -28,6 +38,7 @@ namespace Sqo
             ContractResolver = new FieldResolver(),
             DateParseHandling = DateParseHandling.None,
             DateTimeZoneHandling = DateTimeZoneHandling.RoundtripKind,
+            Converters = { new PlainDecimalConverter() },
         });
         static readonly JsonSerializerSettings manifestJson = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
 

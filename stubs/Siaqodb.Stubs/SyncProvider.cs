@@ -1,10 +1,11 @@
 // Stands in for the sync-client library: the offline database with change tracking
 // (SiaqodbSyncProvider) and the client-services types it exposes (Microsoft.Synchronization.*).
-// No network sync yet: Synchronize() reports NotSupportedException through SyncCompleted. The
-// internal members marked "sync hooks" here and in Store.cs are what the sync client will use.
+// Synchronize() runs the HTTP sync client (SyncClient.cs) in the background; the internal members
+// marked "sync hooks" here and in Store.cs are what it uses.
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Synchronization.ClientServices;
 using Newtonsoft.Json;
 using Sqo;
@@ -57,10 +58,25 @@ namespace SiaqodbSyncProvider
         public event EventHandler<SyncProgressEventArgs> SyncProgress;
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
-        /// <summary>Returns at once; SyncCompleted follows on the caller's SynchronizationContext.</summary>
+        /// <summary>Returns at once and never throws. The run (SyncClient.cs) goes on the thread pool,
+        /// one at a time; SyncProgress (2-3 times) and then SyncCompleted (once, Error = null on
+        /// success) are posted to the caller's SynchronizationContext.</summary>
         public void Synchronize()
         {
-            RaiseCompleted(SynchronizationContext.Current, new NotSupportedException("sync client comes with the sync issue"));
+            var rq = new SyncClient.Request { Db = this, Context = SynchronizationContext.Current };
+            try
+            {
+                SiaqodbOfflineSyncProvider p = Provider;
+                rq.ServiceUri = p.ServiceUri ?? throw new InvalidOperationException("The SyncProvider has no service address.");
+                rq.Scope = p.ScopeName;
+                rq.Types = p.CacheController.ControllerBehavior.KnownTypes.ToArray();
+                rq.Parameters = new Dictionary<string, string>();
+                foreach (KeyValuePair<string, string> kv in p.ScopeParameters)
+                    rq.Parameters[kv.Key] = SyncClient.NormaliseParameter(kv.Value);   // in the caller's culture
+                rq.Store = AcquireStoreForSync();   // held until the run ends, even if Close() comes first
+            }
+            catch (Exception ex) { rq.Error = ex; }
+            Task.Run(() => SyncClient.RunAsync(rq));
         }
 
         // ---------------- sync hooks ----------------
@@ -80,11 +96,12 @@ namespace SiaqodbSyncProvider
         internal void RaiseCompleted(SynchronizationContext context, Exception error)
             => Post(context, () => SyncCompleted?.Invoke(this, new SyncCompletedEventArgs(error)));
 
-        /// <summary>Posts to the captured context, or runs on the thread pool when there is none.</summary>
+        /// <summary>Posts to the captured context, or runs on the calling worker when there is none
+        /// (so events keep their order).</summary>
         static void Post(SynchronizationContext context, Action action)
         {
             if (context != null) context.Post(_ => action(), null);
-            else ThreadPool.QueueUserWorkItem(_ => action());
+            else action();
         }
     }
 

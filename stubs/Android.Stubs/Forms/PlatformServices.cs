@@ -52,7 +52,7 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The loaded assemblies, with the activity's assembly and the app assembly (RalbeTo) among them.</summary>
         public Assembly[] GetAssemblies()
         {
-            var assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            var assemblies = new List<Assembly>(global::Android.Stubs.Host.LoadedAssemblies());
             if (activityAssembly != null && !assemblies.Contains(activityAssembly))
                 assemblies.Add(activityAssembly);
             if (!assemblies.Any(a => a.GetName().Name == global::Android.Stubs.Host.AppAssemblyName))
