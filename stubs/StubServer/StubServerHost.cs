@@ -1,7 +1,7 @@
 // Stands in for the company's servers as one host on 127.0.0.1: HTTP (sync service and
 // device-data SOAP service on one port) and SMTP with STARTTLS (another port). Used by the command
 // line (Program.cs) and, in-process, by tests. The data folder is created from the shipped seed
-// (seed/sync-data.json, seed/devices.json, embedded) when those files are missing.
+// (seed/sync-data*.json, seed/devices.json, embedded) when those files are missing.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Hosting;
@@ -54,18 +55,34 @@ namespace StubServer
         /// <summary>The SMTP server's certificate (trusted for the current user).</summary>
         public X509Certificate2 SmtpCertificate { get; }
 
+        static string SeedText(string resource)
+        {
+            using var reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(resource));
+            return reader.ReadToEnd();
+        }
+
         /// <summary>Starts all three services on 127.0.0.1; a port of 0 picks a free one.</summary>
         public static async Task<StubServerHost> StartAsync(string dataDir, int httpPort = 0, int smtpPort = 0)
         {
             dataDir = Path.GetFullPath(dataDir);
             Directory.CreateDirectory(dataDir);
-            foreach (string name in new[] { "sync-data.json", "devices.json" })
+            string devicesFile = Path.Combine(dataDir, "devices.json");
+            if (!File.Exists(devicesFile))
+                File.WriteAllText(devicesFile, SeedText("seed.devices.json"));
+            // The seed's rows come in several files (sync-data.json, then sync-data.<part>.json for
+            // the rows of one group of jobs), merged type by type.
+            string syncFile = Path.Combine(dataDir, "sync-data.json");
+            if (!File.Exists(syncFile))
             {
-                string target = Path.Combine(dataDir, name);
-                if (File.Exists(target)) continue;
-                using Stream seed = Assembly.GetExecutingAssembly().GetManifestResourceStream("seed." + name);
-                using FileStream f = File.Create(target);
-                seed.CopyTo(f);
+                JObject data = JObject.Parse(SeedText("seed.sync-data.json"));
+                foreach (string part in Assembly.GetExecutingAssembly().GetManifestResourceNames().Where(n => n.StartsWith("seed.sync-data.") && n != "seed.sync-data.json").OrderBy(n => n))
+                    foreach (JProperty rows in ((JObject)JObject.Parse(SeedText(part))["rows"]).Properties())
+                        if (data["rows"][rows.Name] is JArray existing)
+                            foreach (JToken row in (JArray)rows.Value)
+                                existing.Add(row);
+                        else
+                            data["rows"][rows.Name] = rows.Value;
+                File.WriteAllText(syncFile, data.ToString());
             }
 
             int actualHttp = 0;

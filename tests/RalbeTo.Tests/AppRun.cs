@@ -32,12 +32,15 @@ namespace RalbeTo.Tests
                 ["RALBETO_SMTP_HOST"] = "localhost",
                 ["RALBETO_SMTP_PORT"] = Server.SmtpPort.ToString(),
                 ["RALBETO_NETWORK"] = "up",
-                ["RALBETO_CAMERA_IMAGE"] = "",
+                ["RALBETO_CAMERA_IMAGE"] = CameraImage,
             };
             Launch();
         }
 
         public string Tmedb => Path.Combine(Root, "device", "files", "TMEDB");
+
+        /// <summary>The image file the camera hands back; until a test writes it there is no camera.</summary>
+        public string CameraImage => Path.Combine(Root, "camera.png");
 
         /// <summary>Starts the app (again) on the same device folder.</summary>
         public void Launch()
@@ -120,6 +123,13 @@ namespace RalbeTo.Tests
             Do("answer Ok", "wait 1", "tap btnIniSync");
             WaitFor("== page MenuPage");
             Do("answer Ok");
+        }
+
+        /// <summary>On the menu: opens the outlet of list row <paramref name="row"/> and starts a new call there; ends on the first summary page.</summary>
+        public void MakeCall(int row)
+        {
+            Do("row listViewPOT " + row, "tap btnOpening", "answer Ok");
+            AssertPage("cntOpenning");
         }
 
         public void Dispose()

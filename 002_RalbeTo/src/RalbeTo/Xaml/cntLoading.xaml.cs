@@ -76,6 +76,7 @@ namespace RalbeTo.Xaml
         private void sOffline_SyncFirstCompleted(object sender, SiaqodbSyncProvider.SyncCompletedEventArgs e)
         {
             Common.sOffline.SyncCompleted -= sOffline_SyncFirstCompleted;
+            Common.sOffline.SyncProgress -= SOffline_SyncProgress;
             busyIndi.IsRunning = false;
             if (e.Error != null)
             {
