@@ -250,9 +250,10 @@ namespace Launcher
         }
 
         /// <summary>
-        /// A name for a view the XAML leaves unnamed but a finger can still press: a Button by its
-        /// text (or image file), a view with a tap gesture by its image file or type, in quotes
-        /// ("OK", "arrowR.png"); a second one of the same name on the page gets "#2".
+        /// A name for a view the XAML leaves unnamed but a finger can still use: a Button by its
+        /// text (or image file), a view with a tap gesture by its image file or type, a Switch,
+        /// Picker or check box by its type, in quotes ("OK", "arrowR.png", "Switch"); a second one
+        /// of the same name on the page gets "#2".
         /// </summary>
         static string Unnamed(View view, string prefix, List<Item> items)
         {
@@ -261,6 +262,8 @@ namespace Launcher
                 label = string.IsNullOrEmpty(button.Text) ? FileName(button.ImageSource) : button.Text;
             else if (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
                 label = view is Image image ? FileName(image.Source) : view.GetType().Name;
+            else if (view is Switch || view is Picker || view is CheckBox)
+                label = view.GetType().Name;
             if (string.IsNullOrEmpty(label))
                 return null;
             string name = "\"" + label + "\"";
@@ -383,9 +386,12 @@ namespace Launcher
             return null;
         }
 
+        /// <summary>The child shown. A carousel's pager scrolls to CurrentPage's index, clamped: a CurrentPage that is no child shows the first child.</summary>
         static Page Current(Page page)
         {
-            return page is CarouselPage carousel ? carousel.CurrentPage : (page as TabbedPage)?.CurrentPage;
+            if (page is CarouselPage carousel)
+                return carousel.Children.Contains(carousel.CurrentPage) ? carousel.CurrentPage : carousel.Children.FirstOrDefault();
+            return (page as TabbedPage)?.CurrentPage;
         }
 
         static string TypeName(object o)

@@ -251,6 +251,7 @@ namespace RalbeTo.Xaml
 					base.DisplayAlert("", "Select Canvassing Frequency", "Ok");
 					if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
 					{
+						base.CurrentPage = this.pvtProfileDetail;
 						this.lstCanvassing.Focus();
 					}
 					return;
