@@ -94,7 +94,8 @@ namespace RalbeTo.Tests
 
             string screen = run.App.Screen;
             Assert.Contains("of [ContentPage,cntGridInvoice,cntLoyalty,cntRemark,cntLoySummary,cntLastInvoice]", screen);
-            Assert.Contains("[1] Biscuits 80g | 80", screen);
+            // A row shows the item and last month's sale only.
+            Assert.Matches(@"\[1\] Biscuits 80g \| 80\r?\n", screen);
             Assert.Contains("lbltotal Label text=\"200.50\"", screen);
             screen = run.Do("page 1");
             Assert.Contains("lblcrdlimit Label text=\"5,000.00\"", screen);
@@ -113,7 +114,10 @@ namespace RalbeTo.Tests
             screen = run.Do("page 5");
             Assert.Contains("| Biscuits 80g | 15 | 1300.5", screen);
 
-            run.Do("tap \"Exit\"", "answer Yes");
+            // The hardware back asks first, then leaves for the customer menu as Exit does.
+            run.Do("back");
+            Assert.Contains("\"Are you sure you want to Close?\"", run.App.Screen);
+            run.Do("answer Yes");
             run.AssertPage("CustomerMenu");
         }
 

@@ -265,9 +265,14 @@ namespace RalbeTo.Xaml
                 {
                   var result = await DisplayAlert(Common.screenTitle, "Are you sure you want to Close?", "Yes", "No");
 
-                    if (result)
+                    if (result && Common.NavyPg is MasterDetailPage)
                     {
                     (Common.NavyPg as MasterDetailPage).IsPresented = true;
+                    }
+                    else if (result)
+                    {
+                        // Without a master-detail page, Yes leaves the page as Exit does.
+                        Application.Current.MainPage = new CustomerMenu();
                     }
                 });
             }
