@@ -86,17 +86,9 @@ namespace RalbeTo.Tests
         public void Impact_the_Shopper_saves_each_answer_with_the_remark_under_new_ids_and_investments_with_their_supplier()
         {
             using var run = CallAtCornerStores();
-            run.Do("tap btnShopper", "pick 1anslistp 1", "tap imgEval", "check lstStickContainers[1].\"Switch\" on", "check lstStickContainers[3].\"Switch\" on",
-                "type txtBxRemark Needs stock", "tap CCSave");
-            Assert.Contains("\"Successfully Completed\"", run.App.Screen);
-            var answers = run.DeviceRows("POSStatusAnswers").OrderBy(a => (int)a["_QuestionId"]).ToList();
-            Assert.Equal(new[] { "POSU11 1 Yes", "POSU12 2 Needed DH, Needed BL" }, answers.Select(a => a["_POSId"] + " " + a["_QuestionId"] + " " + a["_Answer"]));
-            Assert.All(answers, a => Assert.Equal("OT001 Needs stock GVDU11", a["_CustomerId"] + " " + a["_Remark"] + " " + a["_VisitDetailNo"]));
-            Assert.True((bool)run.DeviceRows("GroupVisitDetail").Single()["_IsImpactDone"]);
-            Assert.Equal(3, (int)run.DeviceRows("Config").Single()["_NextPOSId"]);
-
-            // Investments: Shelf rental available, a new Cooler from the second supplier.
-            run.Do("answer Ok", "tap \"arrowR.png\"", "check lstinvestments[0].\"Switch\" on", "check lstinvestments[1].\"Switch\"#2 on", "tap btnadd", "tap btnok");
+            // Investments first, with nothing else saved in the call: Shelf rental available, a new
+            // Cooler from the second supplier.
+            run.Do("tap btnShopper", "page 2", "check lstinvestments[0].\"Switch\" on", "check lstinvestments[1].\"Switch\"#2 on", "tap btnadd", "tap btnok");
             Assert.Contains("-- child 0 tbInvestmentsummary", run.App.Screen);
             // An investment only available needs no supplier: its picker is hidden.
             Assert.Contains("InvSupSummary[0].\"Picker\" Picker items=[Select One,Main Supplier,Second Supplier] selected=0 hidden", run.App.Screen);
@@ -107,6 +99,15 @@ namespace RalbeTo.Tests
             Assert.Equal(new[] { "INVU11 1 ava - - 0 False", "INVU12 2 - yes - 2 True" },
                 investments.Select(i => string.Join(" ", i["_InvestmentId"], i["_InvestmentTypeId"], (string)i["_Other1"] ?? "-", (string)i["_Other2"] ?? "-", (string)i["_Remark"] ?? "-", i["_SupplierId"], i["_InProgress"])));
             Assert.All(investments, i => Assert.Equal("OT001 GVDU11", i["_OTNo"] + " " + i["_VisitDetailNo"]));
+
+            run.Do("answer Ok", "tap btnShopper", "pick 1anslistp 1", "tap imgEval", "check lstStickContainers[1].\"Switch\" on", "check lstStickContainers[3].\"Switch\" on",
+                "type txtBxRemark Needs stock", "tap CCSave");
+            Assert.Contains("\"Successfully Completed\"", run.App.Screen);
+            var answers = run.DeviceRows("POSStatusAnswers").OrderBy(a => (int)a["_QuestionId"]).ToList();
+            Assert.Equal(new[] { "POSU11 1 Yes", "POSU12 2 Needed DH, Needed BL" }, answers.Select(a => a["_POSId"] + " " + a["_QuestionId"] + " " + a["_Answer"]));
+            Assert.All(answers, a => Assert.Equal("OT001 Needs stock GVDU11", a["_CustomerId"] + " " + a["_Remark"] + " " + a["_VisitDetailNo"]));
+            Assert.True((bool)run.DeviceRows("GroupVisitDetail").Single()["_IsImpactDone"]);
+            Assert.Equal(3, (int)run.DeviceRows("Config").Single()["_NextPOSId"]);
         }
 
         [Fact]

@@ -82,6 +82,10 @@ namespace RalbeTo.ViewModel
             try
             {
                 Common.chkInvUpdated = false;
+                // The call's own visit: today's planned visit of the outlet, else its unplanned visit.
+                GroupVisitDetail planned = Common.sOffline.Cast<GroupVisitDetail>().Where(ca => ca.OTNo == Common.intCustomerId && ca.VisitDate == Convert.ToDateTime(Common.strTransactionDate).Date && ca.UserId == Common.UserId && ca.ZENVAROAccId == Common.ZENVAROAccId).FirstOrDefault();
+                UnplannedVisitDetail unplanned = Common.sOffline.Cast<UnplannedVisitDetail>().Where(ca => ca.UnplannedOTNo == Common.intCustomerId && ca.VisitDate == Convert.ToDateTime(Common.strTransactionDate).Date && ca.UserId == Common.UserId && ca.ZENVAROAccId == Common.ZENVAROAccId).FirstOrDefault();
+                Common.visitDetailNo = planned != null ? planned.VisitDetailNo : unplanned?.UnplannedVisitDetailNo;
                 foreach (InvestmentTypesSummary item in summary)
                 {
                     OutletwiseInvestmentTypes inv = getTodayRow(item.investmentid);
