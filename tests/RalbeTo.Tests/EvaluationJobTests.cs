@@ -68,16 +68,18 @@ namespace RalbeTo.Tests
             });
             Assert.Contains("1anslistp Picker items=[Select One,Good,Average,Poor,Not Applicable] selected=1", run.App.Screen);
 
-            // The survey tab's delete resets competitive analysis.
-            run.Do("tap evlDel", "answer Yes", "page 1");
-            Assert.Contains("1retailbx Entry text=\"0.00\"", run.App.Screen);
-            Assert.False((bool)run.DeviceRows("CompetitiveAnalysis").Single()["_Active"]);
-
-            // The competitive tab's delete resets the survey and opens the page anew.
-            run.Do("tap CAdelBtn", "answer Yes");
+            // The survey tab's delete resets the survey and opens the page anew; the prices stay.
+            run.Do("tap evlDel", "answer Yes");
             Assert.Contains("-- child 0 tbSurvey", run.App.Screen);
             Assert.Contains("1anslistp Picker items=[Select One,Good,Average,Poor,Not Applicable] selected=0", run.App.Screen);
             Assert.All(run.DeviceRows("SurveyMenuAnswers"), a => Assert.False((bool)a["_Active"]));
+            Assert.True((bool)run.DeviceRows("CompetitiveAnalysis").Single()["_Active"]);
+
+            // Answered again, then the competitive tab's delete resets the prices; the answers stay.
+            run.Do("pick 1anslistp 1", "pick 2anslistp 1", "tap evlBtn", "answer Ok", "tap CAdelBtn", "answer Yes");
+            Assert.Contains("1retailbx Entry text=\"0.00\"", run.App.Screen);
+            Assert.False((bool)run.DeviceRows("CompetitiveAnalysis").Single()["_Active"]);
+            Assert.Equal(2, run.DeviceRows("SurveyMenuAnswers").Count(a => (bool)a["_Active"]));
 
             run.Do("page 2");
             Assert.Contains("itemList[0].\"XuniCheckBox\" XuniCheckBox on", run.App.Screen);
