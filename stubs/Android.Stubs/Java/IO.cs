@@ -130,19 +130,7 @@ namespace Java.IO
             string parent = SysPath.GetDirectoryName(AbsolutePath);
             if (parent != null && !SysDirectory.Exists(parent))
                 return false;
-            try
-            {
-                SysDirectory.CreateDirectory(path);
-                return true;
-            }
-            catch (System.IO.IOException)
-            {
-                return false;
-            }
-            catch (UnauthorizedAccessException)
-            {
-                return false;
-            }
+            return Mkdirs();
         }
 
         /// <summary>Creates this directory and its missing parents; false if it already exists or cannot be made.</summary>
