@@ -18,6 +18,7 @@ namespace RalbeTo.Droid
         DeviceDataClient _client;
         RalbeTo.Interfaces.IMEData im;
         private volatile bool isCompleted; 
+        private Exception lastError;
 
         public GetDeviceData()
         {
@@ -33,7 +34,8 @@ namespace RalbeTo.Droid
         /// </summary>
         public IMEData getDeviceDetails(String emi)
         {
-           
+            lastError = null;
+            isCompleted = false;
             _client.GetDetailsByIMEINoAsync(emi);
 
             // isCompleted is volatile, so this loop sees the flag written by the completion
@@ -41,6 +43,11 @@ namespace RalbeTo.Droid
             while (isCompleted != true)
             {
                
+            }
+
+            if (lastError != null)
+            {
+                throw new InvalidOperationException("Device data lookup failed.", lastError);
             }
 
             return im;
@@ -84,8 +91,9 @@ namespace RalbeTo.Droid
                     
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                lastError = ex;
                 isCompleted = true;
             }
         }
