@@ -1,6 +1,6 @@
 // Stand-in for Plugin.DeviceInfo (CrossDeviceInfo): the app runs as if on Android. Version is the
-// Android OS version from RALBETO_ANDROID_VERSION (default "10"; the app runs Convert.ToInt32 on it,
-// so it should be a whole number); VersionNumber is that version as a System.Version.
+// Android OS version from RALBETO_ANDROID_VERSION (default "10"; a release such as "8.1.0" as
+// well); VersionNumber is that version as a System.Version.
 using System;
 using Plugin.DeviceInfo.Abstractions;
 

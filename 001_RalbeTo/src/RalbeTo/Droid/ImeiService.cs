@@ -46,10 +46,10 @@ namespace RalbeTo.Droid
 
         public string GetImei()
         {
-            // Convert.ToInt32 throws on a dotted version string such as "9.0". From version 10 on,
+            // Only the major part of a dotted version string such as "9.0" is compared. From version 10 on,
             // the Android ID is returned instead of the IMEI, so callers get a different kind of
             // identifier depending on the OS version.
-            if (Convert.ToInt32(CrossDeviceInfo.Current.Version) > 9)
+            if (Convert.ToInt32(CrossDeviceInfo.Current.Version.Split('.')[0]) > 9)
                 return Android.Provider.Settings.Secure.GetString(Android.App.Application.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
             else
             {
@@ -495,8 +495,8 @@ namespace RalbeTo.Droid
 
                     zos.CloseEntry();
                     // Only the stream of the last file is closed here. If TMEDB is empty, fi is
-                    // null and this line throws after the archive file has been created.
-                    fi.Close();
+                    // null and there is no stream to close.
+                    fi?.Close();
                     zos.Close();
                     fileStream.Close();
                 }
@@ -577,8 +577,8 @@ namespace RalbeTo.Droid
                         }
                     }
                     zos.CloseEntry();
-                    // If the only file is rawdata.esqr, fi stays null and this line throws.
-                    fi.Close();
+                    // If the only file is rawdata.esqr, fi stays null and there is no stream to close.
+                    fi?.Close();
                     zos.Close();
                     fileStream.Close();
                 }
