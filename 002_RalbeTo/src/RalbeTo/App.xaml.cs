@@ -60,12 +60,12 @@ namespace RalbeTo
                     // closed.
                     sqSinc.Flush(); sqSinc.Close();
                 }
-                // This second instance is also closed, so neither store stays open while the app
-                // sleeps.
+                // This second instance is flushed but kept open while the app sleeps, and is
+                // closed when the app is destroyed.
                 Sqo.Siaqodb sqS = SyncFactory.GetCurrentInstanceSOnly();
                 if (sqS != null)
                 {
-                    sqS.Close();
+                    sqS.Flush();
                 }
             }
             catch (Exception ex)
@@ -127,10 +127,10 @@ namespace RalbeTo
 
             try
             {
-                SiaqodbOffline sqSinc = SyncFactory.GetCurrentInstance();
-                if (sqSinc != null)
+                Sqo.Siaqodb sqS = SyncFactory.GetCurrentInstanceSOnly();
+                if (sqS != null)
                 {
-                    sqSinc.Flush(); sqSinc.Close();
+                    sqS.Flush(); sqS.Close();
                 }
             }
             catch (Exception ex)
