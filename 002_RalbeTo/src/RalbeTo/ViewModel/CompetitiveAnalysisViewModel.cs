@@ -257,10 +257,11 @@ namespace RalbeTo.ViewModel
                         string[] s = { "_BrandId", "_CustomerId", "_TransDate" };
                         if (soc.CustomerId != "0")
                         {
-                            // There is no date filter here, so the first entry for that brand and
-                            // customer decides which TransDate is deleted.
-                            a = (from cs in (Common.sOffline.Cast<CompetitiveAnalysis>()) where cs.BrandId == soc.BrandId && cs.CustomerId == soc.CustomerId select cs).FirstOrDefault();
-                            Common.sOffline.DeleteObjectBy(a, s);
+                            // Only the entry on the current transaction date is deleted; rows with
+                            // no such entry are skipped.
+                            a = (from cs in (Common.sOffline.Cast<CompetitiveAnalysis>()) where cs.BrandId == soc.BrandId && cs.CustomerId == soc.CustomerId && cs.TransDate == Convert.ToDateTime(Common.strTransactionDate).Date select cs).FirstOrDefault();
+                            if (a != null)
+                                Common.sOffline.DeleteObjectBy(a, s);
                         }
                     }
                     a = null;
