@@ -67,6 +67,7 @@ namespace RalbeTo.ViewModel
                 vm.VisitDetailNo = gst.VisitDetailNo;
                 vm.IsstockCheckDone = gst.IsStockCheckDone;
                 vm.IscreditEvalDone = gst.IsCreditEvalDone;
+                vm.IsideaDone = gst.IsIdeaDone;
                 vm.IsTotalAgreementDone = gst.IsTotalAgreementDone;
                 vm.IsImpactDone = gst.IsImpactDone;
                 vm.IsEvaluationDone = gst.IsEvaluationDone;
