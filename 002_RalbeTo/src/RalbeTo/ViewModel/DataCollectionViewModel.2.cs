@@ -27,7 +27,7 @@ namespace RalbeTo.ViewModel
             try
             {
                 // The outlet header gets its own transaction. If it fails, it is rolled back and
-                // the survey lists below are still attempted.
+                // the survey lists below are not attempted.
                 try
                 {
                     transaction = Common.sOffline.BeginTransaction();
@@ -197,6 +197,7 @@ namespace RalbeTo.ViewModel
                 catch
                 {
                     transaction.Rollback();
+                    throw;
                 }
 
                 // Other products sold. When NAOtherProductSold is non-zero, the list in sold is
@@ -218,6 +219,8 @@ namespace RalbeTo.ViewModel
                         int oldCount = itemold.Count;
                         foreach (ListSelectedOtherProductSold sold1 in itemold)
                         {
+                            if (sold.Count == 0)
+                                newDeleted.Add(new SelectedProducts { ProductId = sold1.OtherProductId });
                             foreach (ListSelectedOtherProductSold itemNew in sold)
                             {
                                 // ObservableCollection does not override Equals, so this is a
