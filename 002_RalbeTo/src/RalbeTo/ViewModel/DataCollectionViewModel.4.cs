@@ -541,10 +541,10 @@ namespace RalbeTo.ViewModel
                             ShowFlag = false;
                         }
                     }
-                    // Smoke is matched as a substring, so a name that is contained in another
-                    // selected name also comes out selected, e.g. "Table Top Ash Tray" is found
-                    // inside "Table Top Ash Tray1". A null Smoke throws here.
-                    if (Smoke.Contains(currentData.Name))
+                    // Smoke is matched on whole names, so a name only counts when it is not
+                    // directly joined to a letter or digit, e.g. "Table Top Ash Tray" is not
+                    // found inside "Table Top Ash Tray1". A null Smoke throws here.
+                    if (ContainsWholeName(Smoke, currentData.Name))
                     {
                         ShowFlag = true;
                     }
@@ -560,6 +560,27 @@ namespace RalbeTo.ViewModel
             }
 
             return listSmokingSolClrBind;
+        }
+
+        private static bool ContainsWholeName(string text, string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return text.Contains(name);
+            }
+            int start = text.IndexOf(name, StringComparison.Ordinal);
+            while (start >= 0)
+            {
+                int end = start + name.Length;
+                bool before = start == 0 || !char.IsLetterOrDigit(text[start - 1]);
+                bool after = end == text.Length || !char.IsLetterOrDigit(text[end]);
+                if (before && after)
+                {
+                    return true;
+                }
+                start = text.IndexOf(name, start + 1, StringComparison.Ordinal);
+            }
+            return false;
         }
 
         /// <summary>
