@@ -72,7 +72,7 @@ namespace RalbeTo.ViewModel
 			{
 				foreach (ListIdeas bd in listIdeas)
 				{
-					IdeaDateTime ObjStartDateTime = ((Siaqodb)Common.sOffline).Cast<IdeaDateTime>().Where(ca => ca.OTNo == bd.OTNo && ca.UserId == Common.UserId && Convert.ToDateTime(ca.VisitDate).Date == Convert.ToDateTime(Common.strTransactionDate).Date && ca.ZENVAROAccId == Common.ZENVAROAccId).FirstOrDefault();
+					IdeaDateTime ObjStartDateTime = ((Siaqodb)Common.sOffline).Cast<IdeaDateTime>().Where(ca => ca.OTNo == Common.intCustomerId && ca.UserId == Common.UserId && Convert.ToDateTime(ca.VisitDate).Date == Convert.ToDateTime(Common.strTransactionDate).Date && ca.ZENVAROAccId == Common.ZENVAROAccId).FirstOrDefault();
 					// The planned visit only counts when it has no reason set (null or 0); a
 					// reason means the visit was not made as planned.
 					GroupVisitDetail curGroupVisitDetail = ((Siaqodb)Common.sOffline).Cast<GroupVisitDetail>().Where(ca => ca.OTNo == Common.intCustomerId && ca.VisitDate == Convert.ToDateTime(Common.strTransactionDate).Date && ca.UserId == Common.UserId && ca.ZENVAROAccId == Common.ZENVAROAccId).FirstOrDefault();
@@ -94,8 +94,7 @@ namespace RalbeTo.ViewModel
 					else
 					{
 						ObjStartDateTime = new IdeaDateTime();
-						// The new row is keyed by the current customer, but the lookup above used
-						// bd.OTNo.
+						// The new row is keyed by the current customer, as is the lookup above.
 						ObjStartDateTime.OTNo = Common.intCustomerId;
 						ObjStartDateTime.VisitDate = Convert.ToDateTime(Common.strTransactionDate).Date;
 						ObjStartDateTime.StartDateTime = bd.StartDateTime;
