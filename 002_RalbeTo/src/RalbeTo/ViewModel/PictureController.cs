@@ -97,8 +97,9 @@ namespace RalbeTo.ViewModel
             }
             catch (Exception)
             {
-                // Any failure undoes the picture and the counter together, and leaves blsucess as
-                // it was.
+                // Any failure undoes the picture and the counter together, and sets blsucess to
+                // false.
+                blsucess = false;
                 trans.Rollback();
             }
 
