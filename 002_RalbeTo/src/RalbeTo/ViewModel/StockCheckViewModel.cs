@@ -620,9 +620,9 @@ namespace RalbeTo.ViewModel
 
             var customer = Common.intCustomerId;
             var date = System.DateTime.Now.Date;
-            // This clears getCredititems, not listCurrentSale. listCurrentSale keeps growing with
-            // each call.
-            getCredititems.Clear();
+            // listCurrentSale is cleared and refilled in place, so the bound list keeps the same
+            // instance.
+            listCurrentSale.Clear();
 
 
             foreach (ItemMaster i in momo)
