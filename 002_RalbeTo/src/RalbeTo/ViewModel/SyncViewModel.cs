@@ -438,7 +438,7 @@ namespace RalbeTo.ViewModel
                     Date2 = Convert.ToDateTime(Common.strTransactionDate).AddDays(-30);
                     // BusinessDevelopment is filtered on SyncVisitDate, not VisitDate, so rows are
                     // aged by their sync date.
-                    foreach (BusinessDevelopment business in currentConn.Cast<BusinessDevelopment>().Where(c => c.SyncVisitDate < Date))
+                    foreach (BusinessDevelopment business in currentConn.Cast<BusinessDevelopment>().Where(c => c.SyncVisitDate < Date2))
                     {
                         currentConn.DeleteObjectBy(business, new string[] { "_BusinessDevId" });
                     }
