@@ -18,8 +18,7 @@ namespace RalbeTo.ViewModel
         public ObservableCollection<TrainingCallAnswers1> listTrainingCall = new ObservableCollection<TrainingCallAnswers1>();
         public ObservableCollection<TrainingCallAnswers1> listQuesAndAnswers = new ObservableCollection<TrainingCallAnswers1>();
         /// <summary>
-        /// Set only by insertData; updateTrainingAnswers rolls back this same field, which is null
-        /// until insertData has run once.
+        /// Set only by insertData; updateTrainingAnswers uses a transaction of its own.
         /// </summary>
         private ITransaction trans;
 
@@ -93,7 +92,7 @@ namespace RalbeTo.ViewModel
             {
                 // Matches on date and question only, not user or rep, so the first answer stored
                 // today for that question is taken.
-                TrainingCallAnswers1 TrainingCall = Common.sOffline.Cast<TrainingCallAnswers1>().Where(train => train.Date == dt && train.QuestionId == q.Id).FirstOrDefault();
+                TrainingCallAnswers TrainingCall = Common.sOffline.Cast<TrainingCallAnswers>().Where(train => train.Date == dt && train.QuestionId == q.Id).FirstOrDefault();
                 TrainingCallAnswers1 localque = new TrainingCallAnswers1();
                 localque.QuestionId = q.Id;
                 localque.QuestionName = q.Question;
@@ -228,10 +227,8 @@ namespace RalbeTo.ViewModel
                 {
                     TrainingCallAnswers que_re = new TrainingCallAnswers();
                     que_re.TrainingCallId = quan.TrainingCallId;
-                    // CustomerId is always stored as "0" here, whatever the row holds, so
-                    // getTrainingCall's customer filter does not find these rows unless
-                    // intCustomerId is "0".
-                    que_re.CustomerId = "0";
+                    // CustomerId is taken from the row, or stored as "0" when the row has none.
+                    que_re.CustomerId = quan.CustomerId ?? "0";
                     que_re.QuestionId = quan.QuestionId;
                     que_re.Answer = quan.Answer;
                     // Only the date part of the transaction date is kept, which is what
@@ -266,8 +263,10 @@ namespace RalbeTo.ViewModel
         /// </summary>
         public void updateTrainingAnswers(string TrainingCallID, string AnswerNew, string userId, int DR)
         {
+            ITransaction updateTrans = null;
             try
             {
+                updateTrans = Common.sOffline.BeginTransaction();
                 List<TrainingCallAnswers> trainingCalls = (from trainingId in Common.sOffline.LoadAll<TrainingCallAnswers>()
                                                              where trainingId.TrainingCallId == TrainingCallID && trainingId.UserId == userId
                                                              && trainingId.SalesRepId == DR && trainingId.Date == DateTime.Parse(Common.strTransactionDate)
@@ -277,14 +276,15 @@ namespace RalbeTo.ViewModel
                 {
                     tc.TrainingCallId = TrainingCallID;
                     tc.Answer = AnswerNew;
-                    Common.sOffline.StoreObject(tc);
+                    Common.sOffline.StoreObject(tc, updateTrans);
                 }
+                updateTrans.Commit();
             }
             catch
             {
-                // Rolls back the transaction left from insertData, not one opened here, since the
-                // stores above run outside any transaction.
-                trans.Rollback();
+                // Rolls back the transaction opened here, if it was opened.
+                if (updateTrans != null)
+                    updateTrans.Rollback();
             }
         }
         /// <summary>
@@ -302,10 +302,11 @@ namespace RalbeTo.ViewModel
                     training = new TrainingCallAnswers();
                     if (soc.TrainingCallId != "")
                     {
-                        // FirstOrDefault returns null when no stored row has this id, and that
-                        // null is passed straight to DeleteObjectBy.
+                        // FirstOrDefault returns null when no stored row has this id; such rows
+                        // are skipped.
                         training = Common.sOffline.Cast<TrainingCallAnswers>().Where(cs => cs.TrainingCallId == soc.TrainingCallId).FirstOrDefault<TrainingCallAnswers>();
-                        Common.sOffline.DeleteObjectBy("_TrainingCallId", training);
+                        if (training != null)
+                            Common.sOffline.DeleteObjectBy("_TrainingCallId", training);
                     }
                 }
                 training = null;
