@@ -68,6 +68,7 @@ namespace RalbeTo.ViewModel
                         tesDate.IsEvaluationDone = list.IsEvaluationDone;
                         tesDate.IsCompetitiveDone = list.IsCompetitiveDone;
                         tesDate.IsBusinessDevDone = list.IsBusinessDevDone;
+                        tesDate.IsIdeaDone = list.IsIdeasDone;
                         tesDate.Productive = list.Productive;
                         tesDate.Remark = list.Remark;
                         Common.sOffline.StoreObject(tesDate, trans);
@@ -89,6 +90,7 @@ namespace RalbeTo.ViewModel
                         vc.IsEvaluationDone = list.IsEvaluationDone;
                         vc.IsCompetitiveDone = list.IsCompetitiveDone;
                         vc.IsBusinessDevDone = list.IsBusinessDevDone;
+                        vc.IsIdeaDone = list.IsIdeasDone;
                         vc.Productive = list.Productive;
                         vc.ReasonId = list.ReasonId;
                         vc.Remark = list.Remark;
