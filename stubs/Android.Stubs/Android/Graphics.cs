@@ -87,6 +87,12 @@ namespace Android.Graphics
                 : format == CompressFormat.Png ? SKEncodedImageFormat.Png : SKEncodedImageFormat.Webp;
             return Pixels.Encode(stream, encoded, quality);
         }
+
+        /// <summary>Frees the pixels; the bitmap cannot be used afterwards.</summary>
+        public void Recycle()
+        {
+            Pixels.Dispose();
+        }
     }
 
     public static class BitmapFactory

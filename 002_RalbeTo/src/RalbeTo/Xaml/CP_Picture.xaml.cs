@@ -63,9 +63,6 @@ namespace RalbeTo.Xaml
 
                 if (file1 != null)
                 {
-                    // The preview opens a new stream from the file each time it is needed. It is
-                    // set before the file is disposed further down.
-                    ImgPreview.Source = ImageSource.FromStream(() => file1.GetStream());
                     btnCam.IsEnabled = true;
 
                     using (var memoryStream = new MemoryStream())
@@ -75,9 +72,17 @@ namespace RalbeTo.Xaml
                         priview = memoryStream.ToArray();
                     }
 
+                    // The preview opens a new stream over the captured bytes each time it is
+                    // needed, so it does not depend on the file disposed above.
+                    var previewBytes = priview;
+                    ImgPreview.Source = ImageSource.FromStream(() => new MemoryStream(previewBytes));
+
                     // Always scales to 640x480 whatever the camera's aspect ratio, so portrait
                     // shots come out stretched. JPEG quality 60 keeps the stored byte array small.
-                    var bb = Android.Graphics.Bitmap.CreateScaledBitmap(Android.Graphics.BitmapFactory.DecodeByteArray(priview, 0, priview.Length), 640, 480, false);
+                    var full = Android.Graphics.BitmapFactory.DecodeByteArray(priview, 0, priview.Length);
+                    var bb = Android.Graphics.Bitmap.CreateScaledBitmap(full, 640, 480, false);
+                    if (!ReferenceEquals(full, bb))
+                        full.Recycle();
 
                     using (var memoryStream2 = new MemoryStream())
                     {
@@ -86,6 +91,7 @@ namespace RalbeTo.Xaml
                         priviewReSized = memoryStream2.ToArray();
 
                     }
+                    bb.Recycle();
                 }
             }
             catch (Exception ex)
@@ -110,10 +116,8 @@ namespace RalbeTo.Xaml
             {
                 if (cbxEdit.SelectedIndex != -1)
                 {
-                    // The index is applied to the unsorted OBPictureCategory, not to the sorted
-                    // list the combo box shows. The two agree only while the inserted placeholder
-                    // and the fetched order already match the sort by id.
-                    catp = (Piccategory)PictureVM.OBPictureCategory.ElementAt(cbxEdit.SelectedIndex);
+                    // The index is applied to the same sort by id that the combo box shows.
+                    catp = (Piccategory)PictureVM.OBPictureCategory.OrderBy(x => x.id).ElementAt(cbxEdit.SelectedIndex);
 
                 }
             }
