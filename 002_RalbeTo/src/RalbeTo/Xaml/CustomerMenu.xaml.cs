@@ -447,7 +447,7 @@ namespace RalbeTo.Xaml
                                     // Sync runs after every second call started from this page, or
                                     // once after initial setup; CountForSync is raised when
                                     // Opening starts a call.
-                                    if (ViewModel.Common.CountForSync == 2 || ViewModel.Common.Initialcompltd)
+                                    if (ViewModel.Common.CountForSync >= 2 || ViewModel.Common.Initialcompltd)
                                     {
                                         // Sync is queued behind the page change so MenuPage is set
                                         // as the main page before synchronisation starts.
@@ -481,7 +481,7 @@ namespace RalbeTo.Xaml
                                     customerMenuVM.updateVisitDetailCallEnd(ViewModel.Common.callEndTime, float.Parse(ViewModel.Common.gLat.ToString()), float.Parse(ViewModel.Common.glong.ToString()));
                                     GC.Collect();
                                     Application.Current.MainPage = new MenuPage();
-                                    if (ViewModel.Common.CountForSync == 2 || ViewModel.Common.Initialcompltd)
+                                    if (ViewModel.Common.CountForSync >= 2 || ViewModel.Common.Initialcompltd)
                                     {
                                         Device.BeginInvokeOnMainThread(() =>
                                         {
@@ -547,6 +547,8 @@ namespace RalbeTo.Xaml
                                     // The busy flag is set before sync and cleared after it, so a
                                     // second request arriving meanwhile is dropped, not queued.
                                     ViewModel.Common.IsBusySync = true;
+                                    try
+                                    {
                                     // Only the first reported connection type is used to choose
                                     // the rule below.
                                     string connectionType = CrossConnectivity.Current.ConnectionTypes.FirstOrDefault().ToString();
@@ -570,6 +572,13 @@ namespace RalbeTo.Xaml
                                     // Initialcompltd is cleared whether or not a sync ran, so the
                                     // post-setup sync is tried only once.
                                     ViewModel.Common.Initialcompltd = false;
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        ViewModel.Common.IsBusySync = false;
+                                        ZENVAROApp.ViewModel.BuggerChecker.ReportException(ex, ex.Message);
+                                        DisplayAlert("", ex.ToString(), "Ok");
+                                    }
                                 }
                             });
                         }
