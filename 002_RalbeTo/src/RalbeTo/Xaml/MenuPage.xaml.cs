@@ -461,6 +461,13 @@ namespace RalbeTo.Xaml
         {
             try
             {
+                if (RalbeTo.ViewModel.Common.strTransactionDate == null)
+                {
+                    DateTime nowtime;
+                    nowtime = LoginVM.sets.TransactionDate;
+                    nowtime = nowtime.Date;
+                    RalbeTo.ViewModel.Common.strTransactionDate = nowtime.ToString();
+                }
                 // A group id of 0 means no visit sequence exists for the transaction date. In that
                 // case the menu is rebuilt instead of opening the status page.
                 if (visitVM.getCurrentGroupId(Convert.ToDateTime(RalbeTo.ViewModel.Common.strTransactionDate).Date) == 0)
@@ -588,7 +595,8 @@ namespace RalbeTo.Xaml
             }
             catch (Exception ex)
             {
-
+                BuggerChecker.ReportException(ex, ex.Message);
+                DisplayAlert("Alert", ex.ToString(), "OK");
             }
         }
 
