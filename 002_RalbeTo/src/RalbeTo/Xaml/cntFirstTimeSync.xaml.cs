@@ -164,6 +164,8 @@ namespace RalbeTo.Xaml
                 actBusy.IsRunning = true;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
+                    try
+                    {
                     if (Common.IsInternet() == true)
                     {
                         if (!CrossConnectivity.Current.IsConnected)
@@ -204,6 +206,14 @@ namespace RalbeTo.Xaml
                     {
                         this.busyover.IsVisible = false;
                         await DisplayAlert("", "No Internet Connection", "Ok");
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        this.busyover.IsVisible = false;
+                        this.btnRegister.IsEnabled = true;
+                        ZENVAROApp.ViewModel.BuggerChecker.ReportException(ex, ex.Message);
+                        await DisplayAlert("", ex.ToString(), "Ok");
                     }
                 });
             }
@@ -377,11 +387,6 @@ namespace RalbeTo.Xaml
                     var rec = await Task.Run(() => DependencyService.Get<IImeiService>().RegisterDevice(Common.DeviceUniqueId, remark, Common.CompanyName, new List<string> { Common.MailMessageTo, "registration@device-support.example" }));
                     mailResult = rec;
 
-                    do
-                    {
-
-                    } while (mailResult == "");
-                    
                     await DisplayAlert("", mailResult.ToString(), "Ok");
                     // After the result is shown, the Android process is ended.
                     if (Device.OS == TargetPlatform.Android)
