@@ -153,6 +153,7 @@ namespace RalbeTo.Xaml
                         if (!Common.IsBusySync)
                         {
                             Common.IsBusySync = true;
+                            var synced = false;
 
                             // FirstOrDefault on an empty ConnectionTypes list gives the enum's
                             // default value, whose name is not "Cellular", so the second branch
@@ -168,17 +169,28 @@ namespace RalbeTo.Xaml
                 check > 0 && test == "Connected")
                             {
                                 Common.sOffline.Synchronize();
+                                synced = true;
                             }
                             // Non-cellular connections sync without the service-state test. The
                             // two conditions exclude each other, so Synchronize runs at most once.
                             if (connType != "Cellular")
                             {
                                 Common.sOffline.Synchronize();
+                                synced = true;
                             }
 
                             // If Synchronize throws, this reset is skipped and IsBusySync stays
                             // true until the busy branch in the click handler clears it.
                             Common.IsBusySync = false;
+
+                            // Cellular without a connected service state syncs nothing, so the
+                            // loading page, which waits for the sync to complete, is not opened.
+                            if (!synced)
+                            {
+                                DisplayAlert("", "No Internet Connection", "Ok");
+                                btnIniSync.IsEnabled = true;
+                                return;
+                            }
                         }
 
                         // The loading page replaces this page even when the busy flag skipped the
