@@ -348,10 +348,9 @@ namespace RalbeTo.Xaml
                     {
                         // The whole sequence below runs inside one main-thread callback: write the
                         // marker, wait 10 s, delete the transaction data, close the database, wait
-                        // 30 s, write the second marker, wait 20 s, then shut down. Because the
-                        // sleeps run on the UI thread, the label and the indicator do not redraw
-                        // until the sequence ends.
-                        Device.BeginInvokeOnMainThread(() =>
+                        // 30 s, write the second marker, wait 20 s, then shut down. The waits are
+                        // awaited, so the UI thread keeps redrawing while the sequence runs.
+                        Device.BeginInvokeOnMainThread(async () =>
                         {
                             booInitialSych = syncVM.GetSyncDetails(Common.ZENVAROAccId);
                             StringInitialSych = syncVM.GetSyncDetailsTwo(Common.ZENVAROAccId);
@@ -364,7 +363,7 @@ namespace RalbeTo.Xaml
                             }
 
                             cretatetextfile();
-                            Java.Lang.Thread.Sleep(10000);
+                            await System.Threading.Tasks.Task.Delay(10000);
                             // The data is deleted before sOffline is closed, because the delete
                             // goes through the open database.
                             syncVM.DeleteTransData(Common.UserId);
@@ -373,9 +372,9 @@ namespace RalbeTo.Xaml
                             {
                                 Common.sOffline.Close();
                             }
-                            Java.Lang.Thread.Sleep(30000);
+                            await System.Threading.Tasks.Task.Delay(30000);
                             Deletetrandatatextfile();
-                            Java.Lang.Thread.Sleep(20000);
+                            await System.Threading.Tasks.Task.Delay(20000);
                             ColseApp();
                         });
 
@@ -390,12 +389,21 @@ namespace RalbeTo.Xaml
             catch (Exception ex)
             {
                 busyIndi.IsRunning = false;
-                // Only a null-reference message is reported and shown to the user; every other
-                // exception is swallowed with no alert.
+                // A null-reference message gets the termination alert; every other exception is
+                // reported, shown to the user, and leads to the maintenance page.
                 if (ex.Message == "Object reference not set to an instance of an object.")
                 {
                     ZENVAROApp.ViewModel.BuggerChecker.ReportException(ex, ex.Message);
                     DisplayAlert("", "Problem has encountered. Application will terminate.", "Ok");
+                }
+                else
+                {
+                    ZENVAROApp.ViewModel.BuggerChecker.ReportException(ex, ex.Message);
+                    DisplayAlert("", ex.Message.ToString(), "Ok");
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        Application.Current.MainPage = new cntMaintenance();
+                    });
                 }
             }
         }
