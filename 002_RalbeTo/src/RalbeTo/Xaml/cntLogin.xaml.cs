@@ -81,7 +81,7 @@ namespace RalbeTo.Xaml
             }
         }
 
-        async void readXMLFile()
+        void readXMLFile()
         {
             var PortablePath = DependencyService.Get<IImeiService>().GetDirectory();
             var dir = new Java.IO.File(new Java.IO.File(PortablePath.ToString() + "/" + "TMEDB"), "");
