@@ -421,6 +421,7 @@ namespace RalbeTo.Xaml
             catch (Exception obj)
             {
                 ZENVAROApp.ViewModel.BuggerChecker.ReportException(obj, obj.Message);
+                this.VN = false;
                 base.DisplayAlert("", obj.ToString(), "OK");
             }
         }
