@@ -52,7 +52,7 @@ namespace RalbeTo.Xaml
 
             // A visit with no end time keeps callend at DateTime's default value. Any other value
             // means the visit is closed, so reset and save are disabled and dimmed.
-            if (callend != Convert.ToDateTime("01/01/0001 12:00:00 AM"))
+            if (callend != default(DateTime))
             {
                 b1.IsEnabled = false;
                 b1.Opacity = 0.3;
@@ -300,9 +300,9 @@ namespace RalbeTo.Xaml
                     }
                    
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    DisplayAlert(ex.Message, "", "Ok");
                 }
             });
 
