@@ -94,6 +94,10 @@ namespace RalbeTo.Xaml
                     // The visit number is generated before the outlet number; each call reads
                     // config again and bumps its own counter.
                     lunplanned.unplannedVisitDetailNo = GenerateNextUnplannedVisitDetailNO();
+                    if (string.IsNullOrEmpty(lunplanned.unplannedVisitDetailNo))
+                    {
+                        return;
+                    }
                     Common.visitDetailNo = lunplanned.unplannedVisitDetailNo;
                     lunplanned.unplannedOTNo = GenerateNextUnplannedOTNO();
                     Common.intCustomerId = lunplanned.unplannedOTNo;
@@ -131,15 +135,16 @@ namespace RalbeTo.Xaml
 
                     listUnplanned.Add(lunplanned);
                     // The page is swapped only after manipulateData returns; if it throws, the
-                    // catch below hides the error and the rep stays on this screen with both
+                    // catch below shows the error and the rep stays on this screen with both
                     // counters already advanced.
                     unplannedVisitVM.manipulateData(listUnplanned);
 
                     Xamarin.Forms.Application.Current.MainPage = new CustomerMenu();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "OK");
             }
         }
 
@@ -150,7 +155,7 @@ namespace RalbeTo.Xaml
                 string userId = Common.UserId;
                 lconf = confVM.getDetailsFromConfig(userId);
                 // With no config row the method still returns, giving an empty string on first
-                // use, and btnnext_Clicked goes on to save the visit with that number.
+                // use, and btnnext_Clicked then stops without saving the visit.
                 if (lconf.Count == 0)
                 {
                     DisplayAlert("", "Configuration required", "OK");
