@@ -79,6 +79,8 @@ namespace RalbeTo.Xaml
 				if (cmbStatusList.SelectedIndex == 0)
 				{
 					ReasonSta += 1;
+					DisplayAlert("", "Please select a reason", "Ok");
+					return;
 				}
 				VisitStatus objVS = new VisitStatus();
 				objVS.VisitId = GenerateNO();
@@ -88,8 +90,7 @@ namespace RalbeTo.Xaml
 				objVS.ReasonId = cmbStatusList.SelectedIndex;
 				objVS.Remark = txtRemark.Text;
 				objVS.ZENVAROAccId = Common.ZENVAROAccId;
-				// The record is added before validation, so after a "select a reason" alert it
-				// stays in the collection and a later valid save sends it along too.
+				// The record is added only once a reason has been chosen.
 				visit.Add(objVS);
 				if (ReasonSta > 0)
 				{
