@@ -229,7 +229,7 @@ namespace RalbeTo.Xaml
                 {
                     // A call end other than DateTime.MinValue means the visit has been closed, so
                     // every save button is disabled whatever the user settings say.
-                    if (callend != Convert.ToDateTime("01/01/0001 12:00:00 AM"))
+                    if (callend != DateTime.MinValue)
                     {
                         btnSaveAll.IsEnabled = false; btnSaveAll.Opacity = 0.3;
                         btnSaveAll1.IsEnabled = false; btnSaveAll1.Opacity = 0.3;
