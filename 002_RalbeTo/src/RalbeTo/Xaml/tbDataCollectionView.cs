@@ -150,7 +150,7 @@ namespace RalbeTo.Xaml
 				}
 				return;
 			}
-			if (this.lstGeo.SelectedIndex == 0)
+			if (this.lstGeo.SelectedIndex == 0 || this.lstGeo.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Geo Location", "Ok");
 				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
@@ -159,7 +159,7 @@ namespace RalbeTo.Xaml
 				}
 				return;
 			}
-			if (this.lstStatus.SelectedIndex == 0)
+			if (this.lstStatus.SelectedIndex == 0 || this.lstStatus.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Status", "Ok");
 				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
@@ -211,13 +211,13 @@ namespace RalbeTo.Xaml
 				}
 				return;
 			}
-			// Product handle 13 makes the retail volume mandatory. A value of "0" or a single
-			// space counts as empty.
+			// Product handle 13 makes the retail volume mandatory. A value of "0", or one that is
+			// null, empty or only spaces, counts as empty.
 			if (this.tempProductHandle.Count != 0)
 			{
 				foreach (ListSelectedProductHandle current in this.tempProductHandle)
 				{
-					if (current.ProductHandleId == 13 && (this.txtRetailVol.Text == "0" || this.txtRetailVol.Text == " "))
+					if (current.ProductHandleId == 13 && (this.txtRetailVol.Text == "0" || string.IsNullOrWhiteSpace(this.txtRetailVol.Text)))
 					{
 						base.DisplayAlert("", "Enter Retail Volume (stk)", "Ok");
 						if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
@@ -470,9 +470,9 @@ namespace RalbeTo.Xaml
 				{
 					num = Convert.ToInt32(this.txtbxBAT.Text);
 				}
-				// A third-party value other than "0" is parsed, so an empty entry reaches
-				// Convert.ToInt32.
-				int num2 = (this.txtbxThirdParty.Text != 0.ToString()) ? Convert.ToInt32(this.txtbxThirdParty.Text) : 0;
+				// A third-party value other than "0" is parsed. An empty or null entry counts
+				// as 0.
+				int num2 = (this.txtbxThirdParty.Text != 0.ToString() && !string.IsNullOrEmpty(this.txtbxThirdParty.Text)) ? Convert.ToInt32(this.txtbxThirdParty.Text) : 0;
 				// Retail plus wholesale must equal the BAT figure plus the third-party figure. For
 				// example, R 120 + W 80 = 200 must match BAT 150 + third party 50. Convert.ToInt32
 				// throws on text that is not a number, and that exception is not caught here.
@@ -581,8 +581,8 @@ namespace RalbeTo.Xaml
 				seating = ((this.objDcvm.listSeatingArrange[this.lstSeatingArrange.SelectedIndex].Id != 1) ? false : true);
 				loyalty = this.objDcvm.listLoyalty[this.lstLoyalty.SelectedIndex].Id;
 				// The BAT and third-party texts are stored as they were entered.
-				seepages = ((object)this.txtbxBAT.Text).ToString();
-				thirdpartypg = ((object)this.txtbxThirdParty.Text).ToString();
+				seepages = this.txtbxBAT.Text ?? "";
+				thirdpartypg = this.txtbxThirdParty.Text ?? "";
 				otletnam = ((!(this.txtboxOutletName.Text == "") && !(this.txtboxOutletName.Text == null)) ? this.txtboxOutletName.Text.Trim() : "");
 				otltown = ((!(this.txtboxTown.Text == "") && !(this.txtboxTown.Text == null)) ? this.txtboxTown.Text.Trim() : "");
 			}
@@ -647,23 +647,31 @@ namespace RalbeTo.Xaml
 								if (!RalbeTo.ViewModel.Common.IsBusySync)
 								{
 									RalbeTo.ViewModel.Common.IsBusySync = true;
-									// Only the first reported connection type is considered. When
-									// none is reported, FirstOrDefault yields the enum's default
-									// value.
-									string text = CrossConnectivity.Current.ConnectionTypes.FirstOrDefault().ToString();
-									bool isConnected = CrossConnectivity.Current.IsConnected;
-									int serviceStatus = 1;
-									string serviceState = DependencyService.Get<IImeiService>(DependencyFetchTarget.GlobalInstance).GetServiceState();
-									// On cellular, sync also requires the device service state to
-									// be "Connected". Any other connection type syncs directly.
-									// serviceStatus is always 1, so its comparison always passes.
-									if (text == "Cellular" && isConnected && serviceStatus > 0 && serviceState == "Connected")
+									try
 									{
-										RalbeTo.ViewModel.Common.sOffline.Synchronize();
+										// Only the first reported connection type is considered. When
+										// none is reported, FirstOrDefault yields the enum's default
+										// value.
+										string text = CrossConnectivity.Current.ConnectionTypes.FirstOrDefault().ToString();
+										bool isConnected = CrossConnectivity.Current.IsConnected;
+										int serviceStatus = 1;
+										string serviceState = DependencyService.Get<IImeiService>(DependencyFetchTarget.GlobalInstance).GetServiceState();
+										// On cellular, sync also requires the device service state to
+										// be "Connected". Any other connection type syncs directly.
+										// serviceStatus is always 1, so its comparison always passes.
+										if (text == "Cellular" && isConnected && serviceStatus > 0 && serviceState == "Connected")
+										{
+											RalbeTo.ViewModel.Common.sOffline.Synchronize();
+										}
+										else if (text != "Cellular")
+										{
+											RalbeTo.ViewModel.Common.sOffline.Synchronize();
+										}
 									}
-									else if (text != "Cellular")
+									catch (Exception ex)
 									{
-										RalbeTo.ViewModel.Common.sOffline.Synchronize();
+										ZENVAROApp.ViewModel.BuggerChecker.ReportException(ex, ex.Message);
+										base.DisplayAlert("", ex.ToString(), "Ok");
 									}
 									RalbeTo.ViewModel.Common.IsBusySync = false;
 									// Initialcompltd is reset after every attempt, whether or not
