@@ -110,7 +110,7 @@ namespace RalbeTo.Xaml
 
             // A visit has ended when its end time differs from the DateTime default. With no
             // status rows, callend keeps its default and the visit counts as open.
-            if (callend != Convert.ToDateTime("01/01/0001 12:00:00 AM"))
+            if (callend != DateTime.MinValue)
             {
                 Common.isVisitCompleted = true;
                 btnSaveAll.IsEnabled = false;
@@ -298,14 +298,13 @@ namespace RalbeTo.Xaml
                                     // stay unfilled for this customer row.
                                     listDistributors.SelectedItem = listDistributors.ItemsSource.OfType<ListDistributor>().First(i => i.Distributor == item.CusDistributor);
 
-                                    // SelectedIndex is set from the entry's Id, which replaces the
-                                    // SelectedItem chosen above. This selects the matching entry
-                                    // only while Ids equal list positions.
+                                    // SelectedIndex is set from the entry's position in the picker
+                                    // list, so it agrees with the SelectedItem chosen above.
                                     foreach (var _data1 in objDcvm.listDistributor)
                                     {
                                         if (_data1.Distributor == item.CusDistributor)
                                         {
-                                            listDistributors.SelectedIndex = _data1.Id;
+                                            listDistributors.SelectedIndex = listDistributors.ItemsSource.IndexOf(listDistributors.SelectedItem);
                                         }
 
                                     }
@@ -323,7 +322,7 @@ namespace RalbeTo.Xaml
                                     {
                                         if (_data1.Markt == item.CusMarket)
                                         {
-                                            lstMarket.SelectedIndex = _data1.Id;
+                                            lstMarket.SelectedIndex = lstMarket.ItemsSource.IndexOf(lstMarket.SelectedItem);
                                         }
 
                                     }
@@ -334,7 +333,7 @@ namespace RalbeTo.Xaml
                                     {
                                         if (_data2.Route == item.CusRoute)
                                         {
-                                            lstRoute.SelectedIndex = _data2.Id;
+                                            lstRoute.SelectedIndex = lstRoute.ItemsSource.IndexOf(lstRoute.SelectedItem);
                                         }
 
                                     }
@@ -352,7 +351,7 @@ namespace RalbeTo.Xaml
                                     // district is selected, so the province has to be set first.
                                     lstDistrict.ItemsSource = objDcvm.getDistrict(lstProvince.SelectedIndex).ToList();
                                     lstDistrict.SelectedItem = lstDistrict.ItemsSource.OfType<ListDistrict>().First(i => i.Id == item.CusDistrict);
-                                    // Unlike market and route, the district index is counted by
+                                    // Like market and route, the district index is counted by
                                     // position in the list rather than taken from Id. For example,
                                     // the third matching district gives index 2.
                                     int _i = 0;
