@@ -724,10 +724,12 @@ namespace RalbeTo.Xaml
                         lastTbl = new ListOfTbItems();
                         foreach (ListOfTbItems ln in item.listTbItems)
                         {
-                                // The "Ideas of BD" and "Client Other Text" answers must already
-                                // exist on each item, because their tValue is set directly.
-                                ln.lstOtherAnswers.Where(o => o.cItemName == "Ideas of BD").FirstOrDefault().tValue =(txtBxRemark.Text);
-                                ln.lstOtherAnswers.Where(o => o.cItemName == "Client Other Text").FirstOrDefault().tValue = (txtBxOtherText.Text);
+                                // The "Ideas of BD" and "Client Other Text" answers are set only
+                                // on items that already carry them.
+                                var ideaAnswer = ln.lstOtherAnswers.Where(o => o.cItemName == "Ideas of BD").FirstOrDefault();
+                                if (ideaAnswer != null) ideaAnswer.tValue =(txtBxRemark.Text);
+                                var otherTextAnswer = ln.lstOtherAnswers.Where(o => o.cItemName == "Client Other Text").FirstOrDefault();
+                                if (otherTextAnswer != null) otherTextAnswer.tValue = (txtBxOtherText.Text);
                             ast.Add(ln);
                         }
                         ws.saveBD(syskey, ast, SurveyCode);
