@@ -321,7 +321,7 @@ namespace RalbeTo.Xaml
             {
                 // A DateTime equal to this value is the default DateTime, meaning callend was
                 // never assigned.
-                if (callend == Convert.ToDateTime("01/01/0001 12:00:00 AM"))
+                if (callend == DateTime.MinValue)
                 {
                     // The entry tabs are removed before the summary tab is added, so the carousel
                     // shows only the summary.
@@ -443,14 +443,15 @@ namespace RalbeTo.Xaml
                 else if (result == "No Data")
                 {
                     DisplayAlert("", "No Data to Save", "Ok");
+                    return;
                 }
                 else
                 {
                     DisplayAlert("", result, "Ok");
+                    return;
                 }
 
-                // The main page is replaced with the customer menu after every outcome that gets
-                // this far, including "No Data" and error results.
+                // The main page is replaced with the customer menu only after a successful save.
                 Application.Current.MainPage = new CustomerMenu();
             }
 
