@@ -86,7 +86,7 @@ namespace RalbeTo.Xaml
           
 	        // callend keeps DateTime.MinValue when no status row exists, so this compares against
 	        // the default value. Only a visit with a recorded end time locks the buttons.
-	        if (callend != Convert.ToDateTime("01/01/0001 12:00:00 AM"))
+	        if (callend != DateTime.MinValue)
 			   {
 				ImpShprDlt.IsEnabled = false;
 				ImpShprDlt.Opacity = 0.3;
@@ -394,8 +394,10 @@ namespace RalbeTo.Xaml
 						}
 					}
 				}
-				catch
-				{ }
+				catch (Exception exc)
+				{
+					DisplayAlert("", exc.Message, "Ok");
+				}
 			});
 		}
 		/// <summary>
