@@ -348,12 +348,18 @@ namespace RalbeTo.Xaml
                         else
                         {
                             // Any other connection type syncs with no service-state check.
-                            // Cellular with a different service state skips the sync, and
-                            // IsBusySync is still reset below.
+                            // Cellular with a different service state skips the sync and returns
+                            // to this page, as the loading page would wait for a completion that
+                            // never comes; IsBusySync is still reset below.
                             bool flag4 = text != "Cellular";
                             if (flag4)
                             {
                                 Common.sOffline.Synchronize();
+                            }
+                            else
+                            {
+                                Application.Current.MainPage = this;
+                                base.DisplayAlert("", "No Internet Connection", "Ok");
                             }
                         }
                         // IsBusySync is cleared after the Synchronize call returns, so it is only
