@@ -156,10 +156,11 @@ namespace RalbeTo.ViewModel
                 {
                     ClBind = false;
                 }
-                // This is an ordinal, case-sensitive substring test, not a match against whole
-                // items. If AA is "Shop Board", an asset named "Board" is ticked too. A null AA
-                // throws. This can only add ticks and never clears one found from stored records.
-                if (AA.Contains(listAA.Name))
+                // This is an ordinal, case-sensitive whole-name test: a name joined to a letter or
+                // digit does not count, but one after a space does. If AA is "Shop Board", an
+                // asset named "Board" is ticked too. A null AA throws. This can only add ticks and
+                // never clears one found from stored records.
+                if (ContainsWholeName(AA, listAA.Name))
                 {
                     ClBind = true;
                 }
@@ -252,9 +253,9 @@ namespace RalbeTo.ViewModel
                 {
                     productBindClrBind = false;
                 }
-                // This is a substring test. "UAP" is ticked if ProdHandl contains "UAP" anywhere,
-                // including inside a longer word. A null ProdHandl throws.
-                if (ProdHandl.Contains(listPH.ProductHandle))
+                // This is a whole-name test. "UAP" is ticked if ProdHandl contains "UAP" other than
+                // inside a longer word. A null ProdHandl throws.
+                if (ContainsWholeName(ProdHandl, listPH.ProductHandle))
                 {
                     productBindClrBind = true;
                 }
@@ -336,10 +337,10 @@ namespace RalbeTo.ViewModel
                 {
                     langBindClrBind = false;
                 }
-                // Matching is by substring and case-sensitive. The text "English, Hindi" ticks
-                // both names, and it ticks any language whose name is part of another word in the
+                // Matching is by whole name and case-sensitive. The text "English, Hindi" ticks
+                // both names, but no language whose name is only part of another word in the
                 // text.
-                if (Lang.Contains(listLang.Name))
+                if (ContainsWholeName(Lang, listLang.Name))
                 {
                     langBindClrBind = true;
                 }
@@ -424,7 +425,7 @@ namespace RalbeTo.ViewModel
                         commBindClr = false;
                     }
                     // Only records that passed the Id-0 filter get this text check.
-                    if (Com.Contains(listCom.Name))
+                    if (ContainsWholeName(Com, listCom.Name))
                     {
                         commBindClr = true;
                     }
@@ -478,7 +479,7 @@ namespace RalbeTo.ViewModel
         }
         /// <summary>
         /// This also ticks competitors whose name occurs in OPlist, using a case-sensitive
-        /// substring test. A null OPlist throws.
+        /// whole-name test. A null OPlist throws.
         /// </summary>
         public ObservableCollection<ListOtherProductSold> getOtherProductsoldClrBind(string OPlist)
         {
@@ -505,7 +506,7 @@ namespace RalbeTo.ViewModel
                 {
                     otherProdBindClr = false;
                 }
-                if (OPlist.Contains(listCompetitor.Competitor))
+                if (ContainsWholeName(OPlist, listCompetitor.Competitor))
                 {
                     otherProdBindClr = true;
                 }
@@ -586,9 +587,9 @@ namespace RalbeTo.ViewModel
                 {
                     canvassBindClr = false;
                 }
-                // A substring match, so a competitor name contained inside a longer name in OPlist
-                // is ticked as well.
-                if (OPlist.Contains(listCompetitor.Competitor))
+                // A whole-name match, so a competitor name contained inside a longer word in OPlist
+                // is not ticked.
+                if (ContainsWholeName(OPlist, listCompetitor.Competitor))
                 {
                     canvassBindClr = true;
                 }
