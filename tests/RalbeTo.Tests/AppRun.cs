@@ -20,7 +20,7 @@ namespace RalbeTo.Tests
         readonly Dictionary<string, string> env;
         readonly StringBuilder transcript = new StringBuilder();
 
-        public AppRun(string deviceId = "358240051111110", Action<JObject> seed = null)
+        public AppRun(string deviceId = "358240051111110", Action<JObject> seed = null, string androidVersion = "10")
         {
             Server = StubServerHost.StartAsync(Path.Combine(Root, "server")).GetAwaiter().GetResult();
             if (seed != null)
@@ -33,6 +33,7 @@ namespace RalbeTo.Tests
                 ["RALBETO_SMTP_PORT"] = Server.SmtpPort.ToString(),
                 ["RALBETO_NETWORK"] = "up",
                 ["RALBETO_CAMERA_IMAGE"] = CameraImage,
+                ["RALBETO_ANDROID_VERSION"] = androidVersion,
             };
             Launch();
         }

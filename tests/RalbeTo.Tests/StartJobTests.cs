@@ -13,7 +13,8 @@ namespace RalbeTo.Tests
         [Fact]
         public void First_launch_looks_the_device_up_writes_Config_and_downloads_the_data()
         {
-            using var run = new AppRun();
+            // A release with a minor part, as Android 8.1 reports it.
+            using var run = new AppRun(androidVersion: "8.1.0");
             run.FirstTimeSync();
 
             XElement config = XDocument.Load(Path.Combine(run.Tmedb, "Config.txt")).Root;
@@ -119,10 +120,17 @@ namespace RalbeTo.Tests
         [Fact]
         public void Day_end_sync_uploads_purges_the_older_transaction_data_locally_and_ends_the_app()
         {
-            using var run = new AppRun(seed: data => data["rows"]["TORVANEX.AMRemark"] = new JArray(new JObject
+            using var run = new AppRun(seed: data =>
             {
-                ["values"] = new JObject { ["RemarkId"] = "RMU1OLD", ["VisitDate"] = "@today-2", ["UserId"] = "U1", ["Remark"] = "old", ["ZENVAROAccId"] = 12 },
-            }));
+                data["rows"]["TORVANEX.AMRemark"] = new JArray(new JObject
+                {
+                    ["values"] = new JObject { ["RemarkId"] = "RMU1OLD", ["VisitDate"] = "@today-2", ["UserId"] = "U1", ["Remark"] = "old", ["ZENVAROAccId"] = 12 },
+                });
+                // Business development is kept for 30 days after its sync.
+                data["rows"]["TORVANEX.BusinessDevelopment"] = new JArray(
+                    new JObject { ["values"] = BusinessDevelopment("BDU1RECENT", "@today-5") },
+                    new JObject { ["values"] = BusinessDevelopment("BDU1OLD", "@today-40") });
+            });
             run.ToMenu();
             Assert.Single(run.DeviceRows("AMRemark"));
             run.Do("page 1", "tap btnSync", "wait 1", "page 1", "tap btnEndSync");
@@ -133,9 +141,16 @@ namespace RalbeTo.Tests
             Assert.Contains(run.ServerRows("RouteSyncHistory"), h => (int)h["SynchType"] == 2);
             Assert.True(File.Exists(Path.Combine(run.Tmedb, "TransDataDeleted.txt")));
             Assert.Empty(run.DeviceRows("AMRemark"));
+            Assert.Equal("BDU1RECENT", (string)run.DeviceRows("BusinessDevelopment").Single()["_BusinessDevId"]);
             // The purge is local: the server keeps the old remark.
             Assert.Single(run.ServerRows("AMRemark"));
         }
+
+        static JObject BusinessDevelopment(string id, string synced) => new JObject
+        {
+            ["BusinessDevId"] = id, ["CustomerId"] = "OT001", ["ActivityId"] = 1, ["Date"] = synced, ["SyncVisitDate"] = synced,
+            ["UserId"] = "U1", ["Active"] = true, ["ZENVAROAccId"] = 12,
+        };
 
         [Fact]
         public void Maintenance_login_refuses_a_wrong_password()

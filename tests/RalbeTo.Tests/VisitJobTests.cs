@@ -38,7 +38,8 @@ namespace RalbeTo.Tests
         [Fact]
         public void A_photo_is_stored_as_a_640_by_480_jpeg_picture_with_its_category_title_and_description()
         {
-            using var run = new AppRun();
+            // The categories arrive out of id order; the picker lists them by id.
+            using var run = new AppRun(seed: data => data["rows"]["TORVANEX.PictureCategory"] = new JArray(data["rows"]["TORVANEX.PictureCategory"].Reverse()));
             WritePhoto(run.CameraImage);
             run.ToMenu();
             run.Do("page 1", "tap btnPictures", "tap btnCam", "wait 1", "pick cbxEdit 2", "type TxEntery Promo stand", "type En_Remark Front window", "tap btnSave");
@@ -82,7 +83,10 @@ namespace RalbeTo.Tests
         {
             using var run = new AppRun();
             run.ToMenu();
-            run.Do("page 1", "tap btnNoncoverage", "pick cmbStatusList 2", "type txtRemark Roads flooded", "tap btnSave");
+            // A save without a reason is refused and leaves nothing behind for the next save.
+            run.Do("page 1", "tap btnNoncoverage", "tap btnSave");
+            Assert.Contains("\"Please select a reason\"", run.App.Screen);
+            run.Do("answer Ok", "pick cmbStatusList 2", "type txtRemark Roads flooded", "tap btnSave");
             Assert.Contains("\"Successfully Completed\"", run.App.Screen);
             JObject status = run.DeviceRows("GroupVisitStatus").Single();
             Assert.Equal("GVU11", (string)status["_VisitId"]);
