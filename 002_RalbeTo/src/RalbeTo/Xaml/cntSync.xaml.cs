@@ -92,12 +92,10 @@ namespace RalbeTo.Xaml
                 // The button stays disabled on the path that starts a sync; it is re-enabled only
                 // on the refusal paths.
                 this.btnMidSync.IsEnabled = false;
-                bool flag = Common.IsInternet();
-                if (flag)
+                if (Common.IsInternet())
                 {
                     // Both checks must pass: Common.IsInternet and the plugin's IsConnected.
-                    bool flag2 = !Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
-                    if (flag2)
+                    if (!Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                     {
                         base.DisplayAlert("", "No Internet Connection", "Ok");
                         this.btnMidSync.IsEnabled = true;
@@ -106,8 +104,7 @@ namespace RalbeTo.Xaml
                     {
                         // IsBusySync is set only inside Synchronize, so this refusal occurs only
                         // while another sync is running.
-                        flag = !Common.IsBusySync;
-                        if (flag)
+                        if (!Common.IsBusySync)
                         {
                             // These flags select the mid-day path inside MidDaySync and must be
                             // set before it is called.
@@ -147,12 +144,10 @@ namespace RalbeTo.Xaml
                 Device.BeginInvokeOnMainThread(
                 delegate
                 {
-                    bool midDaySync = Common.MidDaySync;
-                    if (midDaySync)
+                    if (Common.MidDaySync)
                     {
                         this.GetRouteSyncHistoryNo();
-                        bool vn = this.VN;
-                        if (!vn)
+                        if (!this.VN)
                         {
                             // VN is false when no number could be built, so the history insert and
                             // the sync itself are both skipped.
@@ -181,19 +176,16 @@ namespace RalbeTo.Xaml
             try
             {
                 this.btnEndSync.IsEnabled = false;
-                bool flag = Common.IsInternet();
-                if (flag)
+                if (Common.IsInternet())
                 {
-                    bool flag2 = !Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
-                    if (flag2)
+                    if (!Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                     {
                         base.DisplayAlert("", "No Internet Connection", "Ok");
                         this.btnEndSync.IsEnabled = true;
                     }
                     else
                     {
-                        flag = !Common.IsBusySync;
-                        if (flag)
+                        if (!Common.IsBusySync)
                         {
                             Common.MidDaySync = false;
                             Common.DayEndSync = true;
@@ -226,10 +218,8 @@ namespace RalbeTo.Xaml
         {
             try
             {
-                bool flag = Common.IsInternet();
-                // flag is not used; only the plugin's IsConnected decides here.
-                bool flag2 = !Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
-                if (flag2)
+                // Only the plugin's IsConnected decides here.
+                if (!Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                 {
                     base.DisplayAlert("", "No Internet Connection", "Ok");
                 }
@@ -246,12 +236,10 @@ namespace RalbeTo.Xaml
                     Device.BeginInvokeOnMainThread(
                     delegate
                     {
-                        bool dayEndSync = Common.DayEndSync;
-                        if (dayEndSync)
+                        if (Common.DayEndSync)
                         {
                             this.GetRouteSyncHistoryNo();
-                            bool vn = this.VN;
-                            if (!vn)
+                            if (!this.VN)
                             {
                                 return;
                             }
@@ -270,8 +258,7 @@ namespace RalbeTo.Xaml
                             // Re-applies the DayEnd schedule (0, "DayEnd") when the stored values
                             // differ. This also covers the path where GetRouteSyncHistoryNo ran
                             // but the outer block returned early.
-                            bool flag3 = this.booInitialSych != 0 || this.StringInitialSych != "DayEnd";
-                            if (flag3)
+                            if (this.booInitialSych != 0 || this.StringInitialSych != "DayEnd")
                             {
                                 this.syncVM.UpdateSyncSchedule(Common.ZENVAROAccId, 0);
                                 this.syncVM.updateSyncScheduleTwo(Common.ZENVAROAccId, "DayEnd");
@@ -292,8 +279,7 @@ namespace RalbeTo.Xaml
         {
             // Type 3 is the mid-day sync record; when no record exists, the labels stay empty.
             RouteSyncHistory routeSyncHistory = this.syncVM.GetLastSynchBySynchType(3);
-            bool flag = routeSyncHistory != null;
-            if (flag)
+            if (routeSyncHistory != null)
             {
                 this.txtMTransDate.Text = routeSyncHistory.TransDate.Date.ToString("dd-MMM-yy");
                 // PerformedDateTime is nullable; .Value throws if a stored record has no time.
@@ -306,8 +292,7 @@ namespace RalbeTo.Xaml
         {
             // Type 2 is the day-end sync record.
             RouteSyncHistory routeSyncHistory = this.syncVM.GetLastSynchBySynchType(2);
-            bool flag = routeSyncHistory != null;
-            if (flag)
+            if (routeSyncHistory != null)
             {
                 this.txtDTransDate.Text = routeSyncHistory.TransDate.Date.ToString("dd-MMM-yy");
                 this.txtDLastDate.Text = routeSyncHistory.PerformedDateTime.Value.ToString("dd-MMM-yy hh:mm tt");
@@ -321,8 +306,7 @@ namespace RalbeTo.Xaml
             {
                 // A zero account id blocks the sync, but the history rows written earlier are
                 // kept.
-                bool flag = Common.ZENVAROAccId != 0;
-                if (flag)
+                if (Common.ZENVAROAccId != 0)
                 {
                     Device.BeginInvokeOnMainThread(
                     delegate
@@ -334,14 +318,13 @@ namespace RalbeTo.Xaml
                         Application.Current.MainPage = new cntLoading();
                         // Reads the type of the first connection; on an empty list this gives the
                         // enum's default value.
-                        string text = Plugin.Connectivity.CrossConnectivity.Current.ConnectionTypes.FirstOrDefault<Plugin.Connectivity.Abstractions.ConnectionType>().ToString();
-                        bool flag2 = Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
-                        int num = 1;
+                        string connectionType = Plugin.Connectivity.CrossConnectivity.Current.ConnectionTypes.FirstOrDefault<Plugin.Connectivity.Abstractions.ConnectionType>().ToString();
+                        bool isConnected = Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
+                        int serviceStatus = 1;
                         string serviceState = DependencyService.Get<IImeiService>(DependencyFetchTarget.GlobalInstance).GetServiceState();
                         // On cellular, the offline store syncs only when the service state reads
-                        // "Connected"; num is always 1, so that term never blocks it.
-                        bool flag3 = text == "Cellular" && flag2 && num > 0 && serviceState == "Connected";
-                        if (flag3)
+                        // "Connected"; serviceStatus is always 1, so that term never blocks it.
+                        if (connectionType == "Cellular" && isConnected && serviceStatus > 0 && serviceState == "Connected")
                         {
                             Common.sOffline.Synchronize();
                         }
@@ -351,8 +334,7 @@ namespace RalbeTo.Xaml
                             // Cellular with a different service state skips the sync and returns
                             // to this page, as the loading page would wait for a completion that
                             // never comes; IsBusySync is still reset below.
-                            bool flag4 = text != "Cellular";
-                            if (flag4)
+                            if (connectionType != "Cellular")
                             {
                                 Common.sOffline.Synchronize();
                             }
@@ -386,16 +368,14 @@ namespace RalbeTo.Xaml
                 this.VN = true;
                 this.configVM = new RalbeTo.ViewModel.ConfigViewModel();
                 this.configVM.getDetailsFromConfig2();
-                bool flag = this.configVM.conf.Count != 0;
-                if (flag)
+                if (this.configVM.conf.Count != 0)
                 {
                     foreach (Config config in this.configVM.conf)
                     {
                         // A next number of zero stops the build and sets VN to false before
                         // Common.RouteSyncHistoryNo changes, so a value left from an earlier run
                         // stays in place.
-                        bool flag2 = config.NextRouteSyncHistory == 0m;
-                        if (flag2)
+                        if (config.NextRouteSyncHistory == 0m)
                         {
                             base.DisplayAlert("", "Visit history number unavailable.Contact administrator.", "Ok");
                             this.VN = false;
@@ -408,8 +388,7 @@ namespace RalbeTo.Xaml
                     }
                     // When the built number already exists, it is advanced and rebuilt once. The
                     // rebuilt number is not checked again.
-                    bool flag3 = this.loginVM.IsSyncHistoryNoExist(Common.RouteSyncHistoryNo);
-                    if (flag3)
+                    if (this.loginVM.IsSyncHistoryNoExist(Common.RouteSyncHistoryNo))
                     {
                         this.checkRouteSyncHistrynumber();
                     }
@@ -442,8 +421,7 @@ namespace RalbeTo.Xaml
                 Java.Lang.Thread.Sleep(3000);
                 this.configVM = new RalbeTo.ViewModel.ConfigViewModel();
                 this.configVM.getDetailsFromConfig2();
-                bool flag = this.configVM.conf.Count != 0;
-                if (flag)
+                if (this.configVM.conf.Count != 0)
                 {
                     foreach (Config config in this.configVM.conf)
                     {
