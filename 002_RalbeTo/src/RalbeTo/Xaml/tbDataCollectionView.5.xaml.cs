@@ -448,7 +448,7 @@ namespace RalbeTo.Xaml
                     return;
                 }
                 Char[] field_characters = rp.Text.ToCharArray();
-                bool flag = true;
+                bool allDigits = true;
                 for (int j = 0; j < field_characters.Length; j++)
                 {
                     char field_character = field_characters[j];
@@ -456,11 +456,11 @@ namespace RalbeTo.Xaml
                     // TryParse below is still needed as a second gate.
                     if ((!char.IsDigit(field_character)))
                     {
-                        flag = false;
+                        allDigits = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!allDigits)
                 {
                     // Clearing the text raises TextChanged again. That second pass takes the blank
                     // branch and sets RetailVol to 0. So rejected input, for example "12a", ends
@@ -505,17 +505,17 @@ namespace RalbeTo.Xaml
                     return;
                 }
                 Char[] field_characters = rt.Text.ToCharArray();
-                bool flag = true;
+                bool allDigits = true;
                 for (int j = 0; j < field_characters.Length; j++)
                 {
                     char field_character = field_characters[j];
                     if ((!char.IsDigit(field_character)))
                     {
-                        flag = false;
+                        allDigits = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!allDigits)
                 {
                     rt.Text = "";
                     return;
@@ -644,17 +644,17 @@ namespace RalbeTo.Xaml
             if (txtRetailVol != null)
             {
                 Char[] field_characters = txtRetailVol.Text.ToCharArray();
-                bool flag = true;
+                bool allDigits = true;
                 for (int j = 0; j < field_characters.Length; j++)
                 {
                     char field_character = field_characters[j];
                     if ((!char.IsDigit(field_character)))
                     {
-                        flag = false;
+                        allDigits = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!allDigits)
                 {
                     // The alert is shown without awaiting it, so the text is cleared at once
                     // rather than after the user dismisses the dialog. Clearing the text re-raises
@@ -684,17 +684,17 @@ namespace RalbeTo.Xaml
             if (txtWholeSaleVol != null)
             {
                 Char[] field_characters = txtWholeSaleVol.Text.ToCharArray();
-                bool flag = true;
+                bool allDigits = true;
                 for (int j = 0; j < field_characters.Length; j++)
                 {
                     char field_character = field_characters[j];
                     if ((!char.IsDigit(field_character)))
                     {
-                        flag = false;
+                        allDigits = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!allDigits)
                 {
                     DisplayAlert("", "Invalid Quantity", "Ok");
                     txtWholeSaleVol.Text = "";
