@@ -192,7 +192,7 @@ namespace RalbeTo.Xaml
                 {
                     ((StockSets)((Entry)sender).BindingContext).Qty = -1;
                 }
-                if (txtqty.Text == 0.ToString())
+                if (txtqty.Text == "0")
                 {
                     Common.isStockChanged = true;
                 }
@@ -674,7 +674,7 @@ namespace RalbeTo.Xaml
                         vm2 = null;
                     }
 
-                    Application.Current.MainPage = (Page)new CustomerMenu();
+                    Application.Current.MainPage = new CustomerMenu();
 
 
                 }
@@ -707,7 +707,7 @@ namespace RalbeTo.Xaml
 
             // A showing 0 is cleared on focus so the user types over it and does not append to it,
             // e.g. "05".
-            if (txtpotencial.Text == 0.ToString())
+            if (txtpotencial.Text == "0")
             {
                 txtpotencial.Text = "";
             }
@@ -725,12 +725,12 @@ namespace RalbeTo.Xaml
             {
                 // Blank or "0" resets the bound potential to 0 and clears the change flag. Other
                 // text must parse as float, or it is wiped.
-                if (txtpotencial.Text == " " || txtpotencial.Text == "" || txtpotencial.Text == 0.ToString())
+                if (txtpotencial.Text == " " || txtpotencial.Text == "" || txtpotencial.Text == "0")
                 {
                     ((CurrentSale)((Entry)sender).BindingContext).potentialQty = 0;
                     Common.isCreditChanged = false;
                 }
-                else if (txtpotencial.Text != 0.ToString())
+                else if (txtpotencial.Text != "0")
                 {
                     float temp = 0;
                     if (!float.TryParse(txtpotencial.Text, out temp))

@@ -374,13 +374,13 @@ namespace RalbeTo.Xaml
 							txtRetailVol.IsEnabled = true;
 							if (txtRetailVol.Text == null || txtRetailVol.Text == "" || txtRetailVol.Text == " ")
 							{
-								txtRetailVol.Text = 0.ToString();
+								txtRetailVol.Text = "0";
 							}
 							txtWholeSaleVol.Opacity = 1;
 							txtWholeSaleVol.IsEnabled = true;
 							if (txtWholeSaleVol.Text ==null|| txtWholeSaleVol.Text== ""|| txtWholeSaleVol.Text== " ")
 							{
-								txtWholeSaleVol.Text = 0.ToString();
+								txtWholeSaleVol.Text = "0";
 							}
 							break;
 
@@ -408,12 +408,12 @@ namespace RalbeTo.Xaml
 					txtRetailVol.IsEnabled = false;
 					if(txtRetailVol.Text ==null|| txtRetailVol.Text == "")
 					{
-						txtRetailVol.Text = 0.ToString();
+						txtRetailVol.Text = "0";
 					}
 					txtWholeSaleVol.IsEnabled = false;
 					if(txtWholeSaleVol.Text ==null|| txtWholeSaleVol.Text == "")
 					{
-						txtWholeSaleVol.Text = 0.ToString();
+						txtWholeSaleVol.Text = "0";
 					}
 				}
 			}

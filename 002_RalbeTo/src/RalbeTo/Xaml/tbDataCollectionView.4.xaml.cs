@@ -379,7 +379,7 @@ namespace RalbeTo.Xaml
                 // When the own-brand box is zero, blank or a single space, all volume counts as
                 // third party. Example: retail 120 plus wholesale 80 gives total 200, so third
                 // party shows 200.
-                if (txtbxBAT.Text == 0.ToString() || txtbxBAT.Text == "" || txtbxBAT.Text == " " || txtbxBAT.Text == null)
+                if (txtbxBAT.Text == "0" || txtbxBAT.Text == "" || txtbxBAT.Text == " " || txtbxBAT.Text == null)
                 {
                     txtbxThirdParty.Text = totalvolsumnal.ToString();
                 }
@@ -435,14 +435,14 @@ namespace RalbeTo.Xaml
                 // throw, and the empty catch silently leaves third party unchanged.
                 if (txtbxBAT.Text == "")
                 {
-                    txtbxBAT.Text = 0.ToString();
+                    txtbxBAT.Text = "0";
                 }
                 // When own brand exceeds total, the box is reset to zero after the alert, but the
                 // third-party figure keeps its previous value until it is recomputed.
                 if (Convert.ToInt32(txtbxBAT.Text)>Convert.ToInt32(txtboxTotalSelling.Text))
                 {
                     DisplayAlert("", "BAT value cannot be greater than total selling", "Ok");
-                    txtbxBAT.Text = 0.ToString();
+                    txtbxBAT.Text = "0";
                 }else
                     txtbxThirdParty.Text = (Convert.ToInt32(txtboxTotalSelling.Text) - Convert.ToInt32(txtbxBAT.Text)).ToString();
             }

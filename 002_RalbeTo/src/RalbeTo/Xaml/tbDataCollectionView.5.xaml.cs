@@ -471,7 +471,7 @@ namespace RalbeTo.Xaml
                 else
                 {
                     // The exact text "0" skips the parse, since it is known to be valid.
-                    if (rp.Text != 0.ToString())
+                    if (rp.Text != "0")
                     {
                         int n;
                         // Text that is all digits can still fail to parse. For example,
@@ -522,7 +522,7 @@ namespace RalbeTo.Xaml
                 }
                 else
                 {
-                    if (rt.Text != 0.ToString())
+                    if (rt.Text != "0")
                     {
                         int n;
                         if (!Int32.TryParse(rt.Text, out n))
@@ -718,7 +718,7 @@ namespace RalbeTo.Xaml
         /// </summary>
         private void txtRetailVol_Focused(object sender, FocusEventArgs e)
         {
-            if (txtRetailVol.Text == 0.ToString())
+            if (txtRetailVol.Text == "0")
             {
                 txtRetailVol.Text = "";
             }
@@ -732,7 +732,7 @@ namespace RalbeTo.Xaml
         {
             if (txtRetailVol.Text == "" || txtRetailVol.Text == " ")
             {
-                txtRetailVol.Text = 0.ToString();
+                txtRetailVol.Text = "0";
             }
         }
     }

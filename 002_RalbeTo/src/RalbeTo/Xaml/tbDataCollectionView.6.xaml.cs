@@ -14,7 +14,7 @@ namespace RalbeTo.Xaml
         /// </summary>
         private void txtWholeSaleVol_Focused(object sender, FocusEventArgs e)
         {
-            if (txtWholeSaleVol.Text == 0.ToString()) 
+            if (txtWholeSaleVol.Text == "0") 
             {
                 txtWholeSaleVol.Text = "";
             }
@@ -26,7 +26,7 @@ namespace RalbeTo.Xaml
             // whitespace are left as they are.
             if (txtWholeSaleVol.Text == " "||txtWholeSaleVol.Text=="")
             {
-                txtWholeSaleVol.Text = 0.ToString();
+                txtWholeSaleVol.Text = "0";
             }
         }
         /// <summary>
@@ -225,7 +225,7 @@ namespace RalbeTo.Xaml
         {
             Entry entry1 = (Entry)sender;
             Entry entry = entry1.FindByName<Entry>("txtbxR");
-            if (entry.Text == 0.ToString())
+            if (entry.Text == "0")
             {
                 entry.Text = "";
             }
@@ -239,7 +239,7 @@ namespace RalbeTo.Xaml
             Entry entry = (Entry)sender;
             if (entry.Text == "" || entry.Text == " ")
             {
-                entry.Text = 0.ToString();
+                entry.Text = "0";
             }
         }
 
@@ -247,7 +247,7 @@ namespace RalbeTo.Xaml
         {
             Entry entry1 = (Entry)sender;
             Entry entry = entry1.FindByName<Entry>("txtbxW1");
-            if (entry.Text == 0.ToString())
+            if (entry.Text == "0")
             {
                 entry.Text = "";
             }
@@ -257,7 +257,7 @@ namespace RalbeTo.Xaml
             Entry entry = (Entry)sender;
             if (entry.Text == "" || entry.Text == " ")
             {
-                entry.Text = 0.ToString();
+                entry.Text = "0";
             }
         }
         private void txtboxTown_TextChanged(object sender, TextChangedEventArgs e)
@@ -405,7 +405,7 @@ namespace RalbeTo.Xaml
                 {
                     entry.Text = "";
                 }
-                else if (entry.Text != 0.ToString())
+                else if (entry.Text != "0")
                 {
                     int o = 0;
                     // The parse also rejects values beyond Int32, for example "3000000000" (above
@@ -426,7 +426,7 @@ namespace RalbeTo.Xaml
             // The entry is looked up by name "txtCR" from the sender, as in the other focus
             // handlers.
             Entry entry = entry1.FindByName<Entry>("txtCR");
-            if (entry.Text == 0.ToString())
+            if (entry.Text == "0")
             {
                 entry.Text = "";
             }
@@ -437,7 +437,7 @@ namespace RalbeTo.Xaml
             Entry entry = (Entry)sender;
             if (entry.Text == "" || entry.Text == " ")
             {
-                entry.Text = 0.ToString();
+                entry.Text = "0";
             }
         }
 
@@ -449,7 +449,7 @@ namespace RalbeTo.Xaml
             Entry entry = (Entry)sender;
             if (entry.Text == "" || entry.Text == " ")
             {
-                entry.Text = 0.ToString();
+                entry.Text = "0";
             }
         }
 
@@ -457,7 +457,7 @@ namespace RalbeTo.Xaml
         {
             Entry entry1 = (Entry)sender;
             Entry entry = entry1.FindByName<Entry>("txtCWh");
-            if (entry.Text == 0.ToString())
+            if (entry.Text == "0")
             {
                 entry.Text = "";
             }
@@ -491,7 +491,7 @@ namespace RalbeTo.Xaml
                 {
                     entry.Text = "";
                 }
-                else if (entry.Text != 0.ToString())
+                else if (entry.Text != "0")
                 {
                     int o = 0;
                     if (int.TryParse(entry.Text, out o) == false)

@@ -21,7 +21,7 @@ namespace RalbeTo.Xaml
 				base.DisplayAlert("", "Select Distributor", "Ok");
 				// Each failed check jumps to the page holding the field, unless that page is
 				// already showing. It then returns, so only the first missing entry is reported.
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -30,7 +30,7 @@ namespace RalbeTo.Xaml
 			if (this.lstMarket.SelectedIndex == 0 || this.lstMarket.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Market", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -39,7 +39,7 @@ namespace RalbeTo.Xaml
 			if (this.lstRoute.SelectedIndex == 0 || this.lstRoute.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Route", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -48,7 +48,7 @@ namespace RalbeTo.Xaml
 			if (this.txtOutlet.Text == "" || string.IsNullOrWhiteSpace(this.txtOutlet.Text))
 			{
 				base.DisplayAlert("", "Enter Outlet Name", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtOutlet.Focus();
@@ -62,7 +62,7 @@ namespace RalbeTo.Xaml
 			if (this.txtStreet.Text == "" || string.IsNullOrWhiteSpace(this.txtStreet.Text))
 			{
 				base.DisplayAlert("", "Enter Street Name", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtStreet.Focus();
@@ -76,7 +76,7 @@ namespace RalbeTo.Xaml
 			if (this.txtVillage.Text == null || string.IsNullOrWhiteSpace(this.txtVillage.Text))
 			{
 				base.DisplayAlert("", "Enter Village Name", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtVillage.Focus();
@@ -90,7 +90,7 @@ namespace RalbeTo.Xaml
 			if (this.txtTown.Text == "" || string.IsNullOrWhiteSpace(this.txtTown.Text))
 			{
 				base.DisplayAlert("", "Enter Town Name", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtTown.Focus();
@@ -104,7 +104,7 @@ namespace RalbeTo.Xaml
 			if (this.lstProvince.SelectedIndex == 0 || this.lstProvince.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Province", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -113,7 +113,7 @@ namespace RalbeTo.Xaml
 			if (this.lstDistrict.SelectedIndex == 0 || this.lstDistrict.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select District", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -122,7 +122,7 @@ namespace RalbeTo.Xaml
 			if (this.txtTel.Text == "" || this.txtTel.Text == null || this.txtTel.Text == " ")
 			{
 				base.DisplayAlert("", "Enter Telephone No", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtTel.Focus();
@@ -139,7 +139,7 @@ namespace RalbeTo.Xaml
 			if (length < 10 || length > 10 || this.txtTel.Text.Contains(".") || this.txtTel.Text.Contains("*") || this.txtTel.Text.Contains(" ") || this.txtTel.Text.Contains("#") || this.txtTel.Text.Contains("_") || this.txtTel.Text.Contains("+") || this.txtTel.Text.Contains("-"))
 			{
 				base.DisplayAlert("", "Enter a valid Telephone No", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.txtTel.Focus();
@@ -153,7 +153,7 @@ namespace RalbeTo.Xaml
 			if (this.lstGeo.SelectedIndex == 0 || this.lstGeo.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Geo Location", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -162,7 +162,7 @@ namespace RalbeTo.Xaml
 			if (this.lstStatus.SelectedIndex == 0 || this.lstStatus.SelectedIndex == -1)
 			{
 				base.DisplayAlert("", "Select Status", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 				}
@@ -172,7 +172,7 @@ namespace RalbeTo.Xaml
 			if (this.tempOtherProductSold.Count == 0 && !this.chkbxOtherProductSold.IsChecked)
 			{
 				base.DisplayAlert("", "Select either Other Product Sold or N/A", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.lstOtherProductSold1.Focus();
@@ -186,7 +186,7 @@ namespace RalbeTo.Xaml
 			if (this.tempCanvassBy.Count == 0 && !this.chkbxCanvassBy.IsChecked)
 			{
 				base.DisplayAlert("", "Select either Canvass by or N/A", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.lstCanvassBy1.Focus();
@@ -200,7 +200,7 @@ namespace RalbeTo.Xaml
 			if (this.tempProductHandle.Count == 0 && !this.chkbxProductHandler.IsChecked)
 			{
 				base.DisplayAlert("", "Select either Other than BAT or N/A", "Ok");
-				if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+				if (base.CurrentPage != this.pvtProfileDetail)
 				{
 					base.CurrentPage = this.pvtProfileDetail;
 					this.lstProductHandle1.Focus();
@@ -220,7 +220,7 @@ namespace RalbeTo.Xaml
 					if (current.ProductHandleId == 13 && (this.txtRetailVol.Text == "0" || string.IsNullOrWhiteSpace(this.txtRetailVol.Text)))
 					{
 						base.DisplayAlert("", "Enter Retail Volume (stk)", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+						if (base.CurrentPage != this.pvtProfileDetail)
 						{
 							base.CurrentPage = this.pvtProfileDetail;
 							this.txtRetailVol.Focus();
@@ -240,7 +240,7 @@ namespace RalbeTo.Xaml
 				if (this.lstPeriphery.SelectedIndex == 0 || this.lstPeriphery.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Periphery", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+					if (base.CurrentPage != this.pvtProfileDetail)
 					{
 						base.CurrentPage = this.pvtProfileDetail;
 					}
@@ -249,7 +249,7 @@ namespace RalbeTo.Xaml
 				if (this.lstCanvassing.SelectedIndex == 0 || this.lstCanvassing.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Canvassing Frequency", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+					if (base.CurrentPage != this.pvtProfileDetail)
 					{
 						base.CurrentPage = this.pvtProfileDetail;
 						this.lstCanvassing.Focus();
@@ -259,7 +259,7 @@ namespace RalbeTo.Xaml
 				if (this.lstShare.SelectedIndex == 0 || this.lstShare.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select ASU  30Share", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+					if (base.CurrentPage != this.pvtProfileDetail)
 					{
 						base.CurrentPage = this.pvtProfileDetail;
 					}
@@ -268,7 +268,7 @@ namespace RalbeTo.Xaml
 				if (this.tempAuthorityAssest.Count == 0)
 				{
 					base.DisplayAlert("", "Select Authority Assement", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtProfileDetail)
+					if (base.CurrentPage != this.pvtProfileDetail)
 					{
 						base.CurrentPage = this.pvtProfileDetail;
 						this.lstAuthority1.Focus();
@@ -287,7 +287,7 @@ namespace RalbeTo.Xaml
 				if (this.lstTitle.SelectedIndex == 0 || this.lstTitle.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Title", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtCustomerContact)
+					if (base.CurrentPage != this.pvtCustomerContact)
 					{
 						base.CurrentPage = this.pvtCustomerContact;
 					}
@@ -296,7 +296,7 @@ namespace RalbeTo.Xaml
 				if (this.txtFirstName.Text == "" || this.txtFirstName.Text == null || string.IsNullOrWhiteSpace(this.txtFirstName.Text))
 				{
 					base.DisplayAlert("", "Enter Calling Name", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtCustomerContact)
+					if (base.CurrentPage != this.pvtCustomerContact)
 					{
 						base.CurrentPage = this.pvtCustomerContact;
 						this.txtFirstName.Focus();
@@ -310,7 +310,7 @@ namespace RalbeTo.Xaml
 				if (this.lstEthnicity.SelectedIndex == 0 || this.lstEthnicity.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Ethnicity", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtCustomerContact)
+					if (base.CurrentPage != this.pvtCustomerContact)
 					{
 						base.CurrentPage = this.pvtCustomerContact;
 					}
@@ -319,7 +319,7 @@ namespace RalbeTo.Xaml
 				if (this.tempLanguage.Count == 0)
 				{
 					base.DisplayAlert("", "Select Language", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtCustomerContact)
+					if (base.CurrentPage != this.pvtCustomerContact)
 					{
 						base.CurrentPage = this.pvtCustomerContact;
 					}
@@ -333,7 +333,7 @@ namespace RalbeTo.Xaml
 					if (length2 < 10 || length2 > 10 || this.txtTpAdditional.Text.Contains(".") || this.txtTpAdditional.Text.Contains("*") || this.txtTpAdditional.Text.Contains(" ") || this.txtTpAdditional.Text.Contains("#") || this.txtTpAdditional.Text.Contains("_") || this.txtTpAdditional.Text.Contains("+") || this.txtTpAdditional.Text.Contains("-"))
 					{
 						base.DisplayAlert("", "Enter a valid Additional TP No", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.pvtCustomerContact)
+						if (base.CurrentPage != this.pvtCustomerContact)
 						{
 							base.CurrentPage = this.pvtCustomerContact;
 							this.txtTpAdditional.Focus();
@@ -356,7 +356,7 @@ namespace RalbeTo.Xaml
 					if (this.tempSmokingSol.Count == 0 && !this.chkbxSmokingSol.IsChecked)
 					{
 						base.DisplayAlert("", "Select Smoking Solution", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.pvtMerchandsing)
+						if (base.CurrentPage != this.pvtMerchandsing)
 						{
 							base.CurrentPage = this.pvtMerchandsing;
 							this.lstSmoking.Focus();
@@ -375,7 +375,7 @@ namespace RalbeTo.Xaml
 				if (this.lstCounter.SelectedIndex == 0 || this.lstCounter.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Counter", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtMerchandsing)
+					if (base.CurrentPage != this.pvtMerchandsing)
 					{
 						base.CurrentPage = this.pvtMerchandsing;
 					}
@@ -384,7 +384,7 @@ namespace RalbeTo.Xaml
 				if (this.lstDisplay.SelectedIndex == 0 || this.lstDisplay.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Display", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtMerchandsing)
+					if (base.CurrentPage != this.pvtMerchandsing)
 					{
 						base.CurrentPage = this.pvtMerchandsing;
 					}
@@ -395,7 +395,7 @@ namespace RalbeTo.Xaml
 					if (this.tempCommunicationOpp.Count == 0 && !this.chkbxCommopp.IsChecked)
 					{
 						base.DisplayAlert("", "Select Communication Opportunities", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.pvtMerchandsing)
+						if (base.CurrentPage != this.pvtMerchandsing)
 						{
 							base.CurrentPage = this.pvtMerchandsing;
 							this.lstCommuOpp1.Focus();
@@ -414,7 +414,7 @@ namespace RalbeTo.Xaml
 				if (this.lstOutletType.SelectedIndex == 0 || this.lstOutletType.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Outlet Type", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtOutletClassification)
+					if (base.CurrentPage != this.pvtOutletClassification)
 					{
 						base.CurrentPage = this.pvtOutletClassification;
 					}
@@ -423,7 +423,7 @@ namespace RalbeTo.Xaml
 				if (this.lstShopper.SelectedIndex == 0 || this.lstShopper.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Shopper Channel", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtOutletClassification)
+					if (base.CurrentPage != this.pvtOutletClassification)
 					{
 						base.CurrentPage = this.pvtOutletClassification;
 					}
@@ -432,7 +432,7 @@ namespace RalbeTo.Xaml
 				if (this.lstSeatingArrange.SelectedIndex == 0 || this.lstSeatingArrange.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Seating Arrangement", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtOutletClassification)
+					if (base.CurrentPage != this.pvtOutletClassification)
 					{
 						base.CurrentPage = this.pvtOutletClassification;
 					}
@@ -441,7 +441,7 @@ namespace RalbeTo.Xaml
 				if (this.lstLoyalty.SelectedIndex == 0 || this.lstLoyalty.SelectedIndex == -1)
 				{
 					base.DisplayAlert("", "Select Abisheka", "Ok");
-					if ((Page)base.CurrentPage != (Page)this.pvtOutletClassification)
+					if (base.CurrentPage != this.pvtOutletClassification)
 					{
 						base.CurrentPage = this.pvtOutletClassification;
 					}
@@ -454,41 +454,41 @@ namespace RalbeTo.Xaml
 					base.CurrentPage = this.pvCompVA;
 					return;
 				}
-				if (this.txtboxTotalSelling.Text == 0.ToString() || this.txtboxTotalSelling.Text == null)
+				if (this.txtboxTotalSelling.Text == "0" || this.txtboxTotalSelling.Text == null)
 				{
 					base.DisplayAlert("", "Total selling cannot be zero", "Ok");
 					base.CurrentPage = this.pvtVolumnAssessment;
 					return;
 				}
-				int num;
+				int batVolume;
 				// An empty, null or "0" BAT entry counts as 0 in the balance check.
-				if (this.txtbxBAT.Text == 0.ToString() || this.txtbxBAT.Text == "" || this.txtbxBAT.Text == null)
+				if (this.txtbxBAT.Text == "0" || this.txtbxBAT.Text == "" || this.txtbxBAT.Text == null)
 				{
-					num = 0;
+					batVolume = 0;
 				}
 				else
 				{
-					num = Convert.ToInt32(this.txtbxBAT.Text);
+					batVolume = Convert.ToInt32(this.txtbxBAT.Text);
 				}
 				// A third-party value other than "0" is parsed. An empty or null entry counts
 				// as 0.
-				int num2 = (this.txtbxThirdParty.Text != 0.ToString() && !string.IsNullOrEmpty(this.txtbxThirdParty.Text)) ? Convert.ToInt32(this.txtbxThirdParty.Text) : 0;
+				int thirdPartyVolume = (this.txtbxThirdParty.Text != "0" && !string.IsNullOrEmpty(this.txtbxThirdParty.Text)) ? Convert.ToInt32(this.txtbxThirdParty.Text) : 0;
 				// Retail plus wholesale must equal the BAT figure plus the third-party figure. For
 				// example, R 120 + W 80 = 200 must match BAT 150 + third party 50. Convert.ToInt32
 				// throws on text that is not a number, and that exception is not caught here.
-				if (Convert.ToInt32(this.txtbxTotalR.Text) + Convert.ToInt32(this.txtbxTotalW.Text) != Convert.ToInt32(num) + Convert.ToInt32(num2))
+				if (Convert.ToInt32(this.txtbxTotalR.Text) + Convert.ToInt32(this.txtbxTotalW.Text) != batVolume + thirdPartyVolume)
 				{
 					base.DisplayAlert("", "Volumn Total Assessment & Purchasing Behaviour Values are not equal", "Ok");
 					return;
 				}
 				// The stock-summary outlet name and town are required only when a third-party
 				// volume is entered.
-				if (this.txtbxThirdParty.Text != 0.ToString())
+				if (this.txtbxThirdParty.Text != "0")
 				{
 					if (this.txtboxOutletName.Text == "" || this.txtboxOutletName.Text == null || string.IsNullOrWhiteSpace(this.txtboxOutletName.Text))
 					{
 						base.DisplayAlert("", "Enter Outlet Name", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.cntStocksummary)
+						if (base.CurrentPage != this.cntStocksummary)
 						{
 							base.CurrentPage = this.cntStocksummary;
 							this.txtboxOutletName.Focus();
@@ -502,7 +502,7 @@ namespace RalbeTo.Xaml
 					if (this.txtboxTown.Text == "" || this.txtboxTown.Text == null || string.IsNullOrWhiteSpace(this.txtboxTown.Text))
 					{
 						base.DisplayAlert("", "Enter Town", "Ok");
-						if ((Page)base.CurrentPage != (Page)this.cntStocksummary)
+						if (base.CurrentPage != this.cntStocksummary)
 						{
 							base.CurrentPage = this.cntStocksummary;
 							this.txtboxTown.Focus();
@@ -603,7 +603,7 @@ namespace RalbeTo.Xaml
 			string ModifiedBy = RalbeTo.ViewModel.Common.UserId;
 			DateTime ModifiedDate = DateTime.Now;
 			// The shared DBSize is reset to 0 before the record is added.
-			RalbeTo.ViewModel.Common.DBSize = Convert.ToInt32(0.0);
+			RalbeTo.ViewModel.Common.DBSize = 0;
 			this.objDcvm.AddCustomerData(distributor, market, route, outletname, street, village, town, Id, districtId, tpno, geolocationId, statusId, tempOtherProductSold, IsOtherProductSold, tempCanvassBy, IsCanvassBy, tempProductHandle, Isproducthandler, periphery, counfreq, ASUshare, tempAuthorityAssest, Title, fnmae, ethuicity, tempLanguage, additonaltp, tempSmokingSol, IsSmokingSolutions, counter, display, tempCommunicationOpp, IsCommOpp, outlettype, shopperchanel, seating, loyalty, vm2.getitemssummary, getCompsummary, seepages, thirdpartypg, CreatedBy, CreatedDate, ModifiedBy, ModifiedDate, otletnam, otltown, retailvol, wholesalevol);
 			// Navigation replaces the main page before sync starts. The alert is not awaited.
 			if (RalbeTo.ViewModel.Common.NewCustomer)
