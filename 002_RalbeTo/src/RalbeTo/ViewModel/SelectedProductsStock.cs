@@ -1,7 +1,7 @@
 namespace RalbeTo.ViewModel
 {
     /// <summary>
-    /// An item picked on the stock check; ItemsComparer1 matches entries by ItemMastertId.
+    /// An item picked on the stock check; StockItemsComparer matches entries by ItemMastertId.
     /// </summary>
     public class SelectedProductsStock
     {

@@ -322,9 +322,9 @@ namespace RalbeTo.ViewModel
                 }
 
                 
-                // ItemsComparer1 removes duplicate ids that the nested loop collected many times.
-                var newlySelected = newSetOfItemsToBeAdded.Distinct(new ItemsComparer1()).Select(t=>t.ItemMastertId).ToList();
-                var newlySelecteinsNoStock = stockPendingToChange.Distinct(new ItemsComparer1()).Select(p=>p.ItemMastertId).ToList();
+                // StockItemsComparer removes duplicate ids that the nested loop collected many times.
+                var newlySelected = newSetOfItemsToBeAdded.Distinct(new StockItemsComparer()).Select(t=>t.ItemMastertId).ToList();
+                var newlySelecteinsNoStock = stockPendingToChange.Distinct(new StockItemsComparer()).Select(p=>p.ItemMastertId).ToList();
                 List<int> pIDs = s.Select(p => p.itemid).ToList();
 
                 // Stored items that no longer appear in the submitted list. Their records are kept

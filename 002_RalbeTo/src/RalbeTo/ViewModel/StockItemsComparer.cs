@@ -7,7 +7,7 @@ namespace RalbeTo.ViewModel
 /// Treats two SelectedProductsStock entries as equal when their ItemMastertId matches, so Distinct
 /// keeps one row per item.
 /// </summary>
-public class ItemsComparer1 : IEqualityComparer<SelectedProductsStock>
+public class StockItemsComparer : IEqualityComparer<SelectedProductsStock>
 {
 	public bool Equals(SelectedProductsStock x, SelectedProductsStock y)
 	{
