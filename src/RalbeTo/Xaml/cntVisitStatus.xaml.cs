@@ -73,12 +73,10 @@ namespace RalbeTo.Xaml
 		{
 			try
 			{
-				int ReasonSta = 0;
 				// Index 0 counts as no reason chosen, so the first item in the reason list can
 				// never be saved.
 				if (cmbStatusList.SelectedIndex == 0)
 				{
-					ReasonSta += 1;
 					DisplayAlert("", "Please select a reason", "Ok");
 					return;
 				}
@@ -92,23 +90,16 @@ namespace RalbeTo.Xaml
 				objVS.ZENVAROAccId = Common.ZENVAROAccId;
 				// The record is added only once a reason has been chosen.
 				visit.Add(objVS);
-				if (ReasonSta > 0)
+				visitVM.manipulateData(visit);
+				if (Common.chkUpdated == false)
 				{
-					DisplayAlert("", "Please select a reason", "Ok");
+					DisplayAlert("", "Successfully Completed", "Ok");
+					Application.Current.MainPage = new MenuPage();
 				}
-				else if (ReasonSta == 0)
+				else
 				{
-					visitVM.manipulateData(visit);
-					if (Common.chkUpdated == false)
-					{
-						DisplayAlert("", "Successfully Completed", "Ok");
-						Application.Current.MainPage = new MenuPage();
-					}
-					else
-					{
-						DisplayAlert("", "Successfully Updated", "Ok");
-						Application.Current.MainPage = new MenuPage();
-					}
+					DisplayAlert("", "Successfully Updated", "Ok");
+					Application.Current.MainPage = new MenuPage();
 				}
 			}
 			catch (Exception ex)
