@@ -298,17 +298,6 @@ namespace RalbeTo.Xaml
                                     // stay unfilled for this customer row.
                                     listDistributors.SelectedItem = listDistributors.ItemsSource.OfType<ListDistributor>().First(i => i.Distributor == item.CusDistributor);
 
-                                    // SelectedIndex is set from the entry's position in the picker
-                                    // list, so it agrees with the SelectedItem chosen above.
-                                    foreach (var _data1 in objDcvm.listDistributor)
-                                    {
-                                        if (_data1.Distributor == item.CusDistributor)
-                                        {
-                                            listDistributors.SelectedIndex = listDistributors.ItemsSource.IndexOf(listDistributors.SelectedItem);
-                                        }
-
-                                    }
-
                                     txtOutlet.Text = item.CusOutlet;
                                     txtStreet.Text = item.CusAddress;
                                     txtTown.Text = item.CusTown;
@@ -318,25 +307,9 @@ namespace RalbeTo.Xaml
                                     // same holds for market then route.
                                     lstMarket.ItemsSource = objDcvm.GetMarketByDistributor(item.CusDistributor);
                                     lstMarket.SelectedItem = lstMarket.ItemsSource.OfType<MarketByDistributor>().First(i => i.Markt == item.CusMarket);
-                                    foreach (var _data1 in objDcvm.listMarket)
-                                    {
-                                        if (_data1.Markt == item.CusMarket)
-                                        {
-                                            lstMarket.SelectedIndex = lstMarket.ItemsSource.IndexOf(lstMarket.SelectedItem);
-                                        }
-
-                                    }
 
                                     lstRoute.ItemsSource = objDcvm.GetRouteByMarket(item.CusMarket);
                                     lstRoute.SelectedItem = lstRoute.ItemsSource.OfType<RouteByMarket>().First(i => i.Route == item.CusRoute);
-                                    foreach (var _data2 in objDcvm.listRoute)
-                                    {
-                                        if (_data2.Route == item.CusRoute)
-                                        {
-                                            lstRoute.SelectedIndex = lstRoute.ItemsSource.IndexOf(lstRoute.SelectedItem);
-                                        }
-
-                                    }
 
                                     txtVillage.Text = item.CusVillage;
                                     txtTel.Text = item.CusTelNo;
@@ -351,9 +324,9 @@ namespace RalbeTo.Xaml
                                     // district is selected, so the province has to be set first.
                                     lstDistrict.ItemsSource = objDcvm.getDistrict(lstProvince.SelectedIndex).ToList();
                                     lstDistrict.SelectedItem = lstDistrict.ItemsSource.OfType<ListDistrict>().First(i => i.Id == item.CusDistrict);
-                                    // Like market and route, the district index is counted by
-                                    // position in the list rather than taken from Id. For example,
-                                    // the third matching district gives index 2.
+                                    // The district index is counted by position in the list rather than
+                                    // taken from Id. For example, the third matching district gives
+                                    // index 2.
                                     int _i = 0;
                                     foreach (var _data3 in objDcvm.getDistrict(lstProvince.SelectedIndex))
                                     {
