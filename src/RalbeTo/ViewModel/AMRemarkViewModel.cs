@@ -25,7 +25,7 @@ namespace RalbeTo.ViewModel
 		}
 		/// <summary>
 		/// Upserts a remark for each item within one transaction. Any exception rolls back the
-		/// whole batch and is swallowed, so callers get no failure signal.
+		/// whole batch and is thrown on to the caller.
 		/// </summary>
 		public void manipulateData(ObservableCollection<ListAMRemark> remark)
 		{
@@ -67,6 +67,7 @@ namespace RalbeTo.ViewModel
 
 			} catch {
 				trans.Rollback ();
+				throw;
 			}
 			remark = null;
 

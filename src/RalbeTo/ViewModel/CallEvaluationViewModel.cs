@@ -171,6 +171,7 @@ namespace RalbeTo.ViewModel
 			}
 			catch{
 				trans.Rollback();
+				throw;
 			}
 			QuesAndAnsw = null;
 		}

@@ -84,7 +84,8 @@ namespace RalbeTo.ViewModel
 
         /// <summary>
         /// Upserts one CompetitiveAnalysis per answer row, keyed by customer, brand and transaction
-        /// date. All rows share one transaction, so any exception rolls back the whole batch.
+        /// date. All rows share one transaction, so any exception rolls back the whole batch and is
+        /// thrown on to the caller.
         /// </summary>
         public void manipulateData(ObservableCollection<CompetitiveAnalysisAns> CompetitorAnlyAns)
         {
@@ -170,6 +171,7 @@ namespace RalbeTo.ViewModel
             catch
             {
                 trans.Rollback();
+                throw;
             }
             // Forces getCompetitiveAnalysisAns to build a fresh collection on its next call.
             CompetitiveAnaylsisAns = null;

@@ -90,7 +90,7 @@ namespace RalbeTo.ViewModel
         }
         /// <summary>
         /// Upserts the visit for the current customer inside one transaction; any failure rolls
-        /// back the whole batch, and the caller is not told.
+        /// back the whole batch and is thrown on to the caller.
         /// </summary>
         public void manipulateData(ObservableCollection<CustomerVisitStatus> visitStatus)
         {
@@ -165,6 +165,7 @@ namespace RalbeTo.ViewModel
             catch
             {
                 trans.Rollback();
+                throw;
             }
             visitStatus = null;
         }

@@ -274,6 +274,7 @@ namespace RalbeTo.ViewModel
             catch (Exception)
             {
                 trans.Rollback();
+                throw;
             }
             QuesAndAnsw = null;
         }

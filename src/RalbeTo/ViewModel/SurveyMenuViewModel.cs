@@ -168,6 +168,7 @@ namespace RalbeTo.ViewModel
             catch
             {
                 trans.Rollback();//Rollback Transaction
+                throw;
             }
             // Assigning null only clears the local parameter. The caller's collection is left
             // untouched.
@@ -727,6 +728,7 @@ namespace RalbeTo.ViewModel
                 trans.Rollback();//Rollback Transaction
                 if (transaction1 != null)
                     transaction1.Rollback();//Rollback Transaction
+                throw;
             }
 
             activ = null;

@@ -215,7 +215,7 @@ namespace RalbeTo.ViewModel
         }
         /// <summary>
         /// Stores every row inside one transaction, so a failure on any row rolls all of them back
-        /// and the caller is not told.
+        /// and is thrown on to the caller.
         /// </summary>
         public void insertData(ObservableCollection<TrainingCallAnswers1> QuesAndAnsw)
         {
@@ -243,7 +243,7 @@ namespace RalbeTo.ViewModel
                     que_re.StartDateTime = quan.startDateTime;
                     que_re.EndDateTime = quan.endDateTime;
 
-                    Common.sOffline.StoreObject(que_re);
+                    Common.sOffline.StoreObject(que_re, trans);
 
                 }
                 trans.Commit();
@@ -251,7 +251,7 @@ namespace RalbeTo.ViewModel
             catch
             {
                 trans.Rollback();
-
+                throw;
             }
             // Clears only the local parameter; the caller's collection is untouched.
             QuesAndAnsw = null;

@@ -149,6 +149,7 @@ namespace RalbeTo.ViewModel
             catch (Exception ex)
             {
                 trans.Rollback();
+                throw;
             }
 
             // Only clears the local parameter; the caller's collection is left as it is.

@@ -137,6 +137,7 @@ namespace RalbeTo.ViewModel
             catch (Exception ex)
             {
                 trans.Rollback();
+                throw;
             }
 
             visitStatus = null;

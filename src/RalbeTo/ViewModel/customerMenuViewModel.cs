@@ -38,7 +38,7 @@ namespace RalbeTo.ViewModel
 
         /// <summary>
         /// Upserts one GroupVisitDetail per list entry inside a single transaction; any exception
-        /// rolls back every entry in the batch, and the caller is not told.
+        /// rolls back every entry in the batch and is thrown on to the caller.
         /// </summary>
         public void manipulateData(ObservableCollection<ListGroupVisitDetail> listGroupVisitDetail)
         {
@@ -112,6 +112,7 @@ namespace RalbeTo.ViewModel
             catch
             {
                 trans.Rollback();
+                throw;
             }
             // This only clears the local parameter; the caller's collection is unaffected.
             listGroupVisitDetail = null;
