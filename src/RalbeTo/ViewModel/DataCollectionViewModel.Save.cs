@@ -12,8 +12,8 @@ namespace RalbeTo.ViewModel
         /// <summary>
         /// Saves one outlet visit. The outlet row, each survey list and the volume lists are saved
         /// in separate transactions, so one list failing and rolling back does not undo the lists
-        /// saved before it. Exceptions are swallowed and the method always returns 0, so callers
-        /// cannot learn from the result whether anything was stored. The OutletName2, Town2,
+        /// saved before it. An exception that escapes a section is thrown on to the caller;
+        /// otherwise the method returns 0. The OutletName2, Town2,
         /// RetailVol and WholesaleVol defaults apply when the caller leaves them out.
         /// </summary>
         public int AddCustomerData(string Distributor, string Market, string SubRoute, string OTName, string OTAddress, string OTVillage, string OTTown, int OTProvince, int OTDistrict, string OTTelNo,
@@ -1309,9 +1309,8 @@ namespace RalbeTo.ViewModel
             }
             catch (Exception ex)
             {
-
+                throw;
             }
-            // Reached both after success and after a swallowed exception, so 0 carries no status.
             return 0;
          
         }

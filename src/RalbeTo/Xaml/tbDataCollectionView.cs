@@ -604,7 +604,17 @@ namespace RalbeTo.Xaml
 			DateTime ModifiedDate = DateTime.Now;
 			// The shared DBSize is reset to 0 before the record is added.
 			RalbeTo.ViewModel.Common.DBSize = 0;
-			this.objDcvm.AddCustomerData(distributor, market, route, outletname, street, village, town, Id, districtId, tpno, geolocationId, statusId, tempOtherProductSold, IsOtherProductSold, tempCanvassBy, IsCanvassBy, tempProductHandle, Isproducthandler, periphery, counfreq, ASUshare, tempAuthorityAssest, Title, fnmae, ethuicity, tempLanguage, additonaltp, tempSmokingSol, IsSmokingSolutions, counter, display, tempCommunicationOpp, IsCommOpp, outlettype, shopperchanel, seating, loyalty, vm2.getitemssummary, getCompsummary, seepages, thirdpartypg, CreatedBy, CreatedDate, ModifiedBy, ModifiedDate, otletnam, otltown, retailvol, wholesalevol);
+			try
+			{
+				this.objDcvm.AddCustomerData(distributor, market, route, outletname, street, village, town, Id, districtId, tpno, geolocationId, statusId, tempOtherProductSold, IsOtherProductSold, tempCanvassBy, IsCanvassBy, tempProductHandle, Isproducthandler, periphery, counfreq, ASUshare, tempAuthorityAssest, Title, fnmae, ethuicity, tempLanguage, additonaltp, tempSmokingSol, IsSmokingSolutions, counter, display, tempCommunicationOpp, IsCommOpp, outlettype, shopperchanel, seating, loyalty, vm2.getitemssummary, getCompsummary, seepages, thirdpartypg, CreatedBy, CreatedDate, ModifiedBy, ModifiedDate, otletnam, otltown, retailvol, wholesalevol);
+			}
+			catch (Exception ex)
+			{
+				// The section that failed, and those after it, are not saved: the error is shown and
+				// the page stays.
+				base.DisplayAlert("", ex.ToString(), "Ok");
+				return;
+			}
 			// Navigation replaces the main page before sync starts. The alert is not awaited.
 			if (RalbeTo.ViewModel.Common.NewCustomer)
 			{
