@@ -107,9 +107,6 @@ namespace RalbeTo.Xaml
 
                                   btnSync.IsEnabled = false;
                                   Common.IsBusySync = true;
-                                  // This replaces the whole main page, so this page's controls are
-                                  // no longer on screen after this line.
-                                  Application.Current.MainPage = new RalbeTo.Xaml.cntLoading();
 
                                   // ToString on the first connection type is compared by name
                                   // below, so the text "Cellular" must match the enum member name.
@@ -121,7 +118,8 @@ namespace RalbeTo.Xaml
                                   // On a cellular link, sync runs only when the native service
                                   // state reads "Connected". On any other adapter it runs without
                                   // that check. On cellular without that state nothing is synced,
-                                  // but the loading page still replaces this one.
+                                  // so this page stays, as the loading page would wait for a
+                                  // completion that never comes.
                                   if (mAdapter.ToString() == "Cellular" && isconnected!=false 
                                       && siqnallevel > 0 && serviceState== "Connected")
                                   {
@@ -131,10 +129,20 @@ namespace RalbeTo.Xaml
                                   {
                                       Common.sOffline.Synchronize();
                                   }
+                                  else
+                                  {
+                                      Common.IsBusySync = false;
+                                      btnSync.IsEnabled = true;
+                                      DisplayAlert("", "No Internet Connection", "Ok");
+                                      return;
+                                  }
+                                  // The loading page opens after the sync has started; it
+                                  // subscribes to the completion, which reaches this thread
+                                  // later. This page's controls are then no longer on screen.
+                                  Application.Current.MainPage = new RalbeTo.Xaml.cntLoading();
 
 
-                                  // This is reset right after Synchronize returns, whether or not
-                                  // a sync was started above.
+                                  // This is reset right after Synchronize returns.
                                   Common.FirstTime = false;
 
                           });
