@@ -97,6 +97,23 @@ namespace RalbeTo.Tests
         }
 
         [Fact]
+        public void Back_saves_the_shown_tab_on_yes_and_returns_to_the_customer_menu_but_stays_on_no_or_a_refused_save()
+        {
+            using var run = OpenEvaluation();
+            run.Do("back", "answer No");
+            run.AssertPage("tbEvaluation");
+            run.Do("pick 1anslistp 1", "back", "answer Yes");
+            Assert.Contains("\"Evaluation not completed\"", run.App.Screen);
+            run.AssertPage("tbEvaluation");
+            Assert.Empty(run.DeviceRows("SurveyMenuAnswers"));
+
+            run.Do("answer Ok", "pick 2anslistp 2", "back", "answer Yes");
+            Assert.Contains("\"Successfully Completed\"", run.App.Screen);
+            run.AssertPage("CustomerMenu");
+            Assert.Equal(new[] { "Good", "Average" }, run.DeviceRows("SurveyMenuAnswers").OrderBy(a => (int)a["_QuestionId"]).Select(a => (string)a["_Answer"]));
+        }
+
+        [Fact]
         public void An_unanswered_question_a_chosen_brand_without_a_price_an_invalid_price_and_no_chosen_activity_are_refused()
         {
             using var run = OpenEvaluation();

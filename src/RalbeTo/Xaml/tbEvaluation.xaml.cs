@@ -169,15 +169,33 @@ namespace RalbeTo.Xaml
 
                 Device.BeginInvokeOnMainThread(async () =>
                 {
-                    await DisplayAlert("Exit Confirmation", "Do you want to save this page and go back ?", "Yes", "No");
+                    if (await DisplayAlert("Exit Confirmation", "Do you want to save this page and go back ?", "Yes", "No"))
+                    {
+                        // Yes saves the shown tab through its own save button. A stored save moves
+                        // the carousel on (business development returns to the customer menu
+                        // itself), and then the page goes back to the customer menu; a refused
+                        // save keeps the page with its alert. No stays on the page.
+                        Page shown = CurrentPage;
+                        if (shown == tbSurvey)
+                            evlBtn_Clicked(shown, EventArgs.Empty);
+                        else if (shown == tbCompete)
+                            CAbtn_Clicked(shown, EventArgs.Empty);
+                        else
+                            BDbtn_Clicked(shown, EventArgs.Empty);
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            if (CurrentPage != shown)
+                                Application.Current.MainPage = new CustomerMenu();
+                        });
+                    }
                 });
             }
             catch (Exception ex)
             {
 
             }
-            // Returning true keeps the page on screen, so the hardware back button never navigates
-            // away from here.
+            // Returning true keeps the page from being popped by the platform; leaving happens
+            // only through the dialog above.
             return true;
         }
         public void itemsetup()//Binding data from Viewmodel
