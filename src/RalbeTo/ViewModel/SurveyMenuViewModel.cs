@@ -428,8 +428,8 @@ namespace RalbeTo.ViewModel
             DateTime dt = DateTime.Now.Date;
             foreach (TORVANEX.BusinessDevelopment item in lActivity)
             {
-                // This lookup is filtered by customer, day and Deleted only, not by item.
-                var ba = Common.sOffline.Cast<TORVANEX.BusinessDevelopment>().Where(sa => ((sa.CustomerId == Common.intCustomerId) && (Convert.ToDateTime(sa.Date).Date == Convert.ToDateTime(Common.strTransactionDate).Date) && (sa.Deleted == false))).FirstOrDefault();
+                // Each row takes the record of its own activity for this customer and day.
+                var ba = Common.sOffline.Cast<TORVANEX.BusinessDevelopment>().Where(sa => ((sa.CustomerId == Common.intCustomerId) && (sa.ActivityId == item.ActivityId) && (Convert.ToDateTime(sa.Date).Date == Convert.ToDateTime(Common.strTransactionDate).Date) && (sa.Deleted == false))).FirstOrDefault();
                 listActivity.Add(new ListActivity { BusinessDevId = (ba != null) ? ba.BusinessDevId : "0", CustomerId = Common.intCustomerId, activityId = item.ActivityId, OtherText1 = (ba != null) ? ba.Other1 : "", OtherText2 = (ba != null) ? ba.Other2 : "", Remark = (ba != null) ? ba.Remark : "" }); 
             }
             return listActivity;
