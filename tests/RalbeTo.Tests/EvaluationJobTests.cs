@@ -97,6 +97,20 @@ namespace RalbeTo.Tests
         }
 
         [Fact]
+        public void Business_development_drops_a_saved_activity_that_is_unticked_and_stores_the_newly_ticked_one()
+        {
+            using var run = OpenEvaluation(data => ((JArray)data["rows"]["TORVANEX.BusinessDevelopment"]).Add(
+                Row(new JObject { ["BusinessDevId"] = "BDU1T1", ["ActivityId"] = 1, ["Remark"] = "Wants a cooler", ["Date"] = "@today", ["Deleted"] = false })));
+            run.Do("page 2");
+            Assert.Contains("txtBxRemark Entry text=\"Wants a cooler\"", run.App.Screen);
+            run.Do("check itemList[0].\"XuniCheckBox\" off", "check itemList[1].\"XuniCheckBox\" on", "tap BDbtn");
+
+            run.AssertPage("CustomerMenu");
+            var saved = run.DeviceRows("BusinessDevelopment").Where(b => (string)b["_CustomerId"] == "OT001").OrderBy(b => (int)b["_ActivityId"]);
+            Assert.Equal(new[] { "1 True", "2 False" }, saved.Select(b => b["_ActivityId"] + " " + b["_Deleted"]));
+        }
+
+        [Fact]
         public void Back_saves_the_shown_tab_on_yes_and_returns_to_the_customer_menu_but_stays_on_no_or_a_refused_save()
         {
             using var run = OpenEvaluation();
